@@ -1,0 +1,15 @@
+/*
+ * Base for the version-tagged data objects, which fix their BCF version once at construction.
+ */
+namespace weldavik.format.external.bcf.protocol.rest.dto
+{
+    public abstract class AbstractBcfDTO
+    {
+        protected AbstractBcfDTO(string bcfVersion)
+        {
+            BcfVersion = bcfVersion;
+        }
+
+        public string BcfVersion { get; }
+    }
+}

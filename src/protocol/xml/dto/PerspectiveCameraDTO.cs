@@ -1,0 +1,23 @@
+namespace weldavik.format.external.bcf.protocol.xml.dto
+{
+    /// <summary>
+    /// Represents the PerspectiveCamera (Camera View).
+    /// </summary>
+    public class PerspectiveCameraDTO
+    {
+        /// <summary>The camera view point (x,y,z)</summary>
+        public PointDTO CameraViewPoint { get; set; }
+
+        /// <summary>The camera direction (x,y,z)</summary>
+        public VectorDTO CameraDirection { get; set; }
+
+        /// <summary>The camera up vector (x,y,z)</summary>
+        public VectorDTO CameraUpVector { get; set; }
+
+        /// <summary>The field of view</summary>
+        public double FieldOfView { get; set; }
+
+        /// <summary>The aspect ratio</summary>
+        public double AspectRatio { get; set; }
+    }
+}
