@@ -12,6 +12,16 @@ namespace weldavik.format.external.bcf.protocol.xml.handler
 {
     public class DocumentHandler : VersionSpecificSelector, IDocumentHandler
     {
+        public DocumentHandler()
+        {
+            m_versionSpecific = new List<IVersionSpecific> { new v21.DocumentHandler21(), new v30.DocumentHandler30() };
+        }
+
+        private IDocumentHandler GetBodyFor(string bcfVersion)
+        {
+            return (IDocumentHandler)GetVersionSpecific(bcfVersion);
+        }
+
         #region IDocumentHandler implementation
         public void CopyDocuments(IList<string> projectDocumentsFQN, string tempPath, string bcfVersion)
         {

@@ -18,6 +18,12 @@ using weldavik.format.external.bcf.protocol.xml.interfaces;
 using weldavik.format.external.bcf.protocol.xml.messaging;
 using weldavik.format.external.bcf.protocol.xml.schema;
 using System.IO;
+using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21.VisualizationInfo;
+using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30.VisualizationInfo;
+using OrthogonalCameraWrapper = weldavik.format.external.bcf.protocol.xml.dto.OrthogonalCameraDTO;
+using PerspectiveCameraWrapper = weldavik.format.external.bcf.protocol.xml.dto.PerspectiveCameraDTO;
+using PointWrapper = weldavik.format.external.bcf.protocol.xml.dto.PointDTO;
+using VectorWrapper = weldavik.format.external.bcf.protocol.xml.dto.VectorDTO;
 
 namespace weldavik.format.external.bcf.protocol.xml.Parser
 {
@@ -123,7 +129,7 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
                                 OriginatingSystem = compBcf30.OriginatingSystem
                             });
                         }
-                        else if (schemaComp is Component21Wrapper compBcf21)
+                        else if (schemaComp is ComponentWrapper21 compBcf21)
                         {
                             // Version 2.1 components carry only the IFC GUID. A component of
                             // neither type is skipped without an error.

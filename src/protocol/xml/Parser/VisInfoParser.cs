@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper;
 using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.bcf21;
+using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21.VisualizationInfo;
 using weldavik.format.external.bcf.protocol.xml.dto;
 using weldavik.format.external.bcf.protocol.xml.interfaces;
 
@@ -32,7 +33,7 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
                     IList<IComponentWrapper> components = new List<IComponentWrapper>();
                     foreach (ComponentDTO componentDTO in viewpointDTO.SelectedComponents)
                     {
-                        components.Add(new Component21Wrapper
+                        components.Add(new ComponentWrapper21
                         {
                             IfcGuid = componentDTO.IfcGuid,
                             Selected = !defaultVisibility,

@@ -5,6 +5,17 @@ namespace weldavik.format.external.bcf.protocol.xml.dto
     /// </summary>
     public class PointDTO
     {
+        public PointDTO()
+        {
+        }
+
+        public PointDTO(PointDTO other)
+        {
+            X = other.X;
+            Y = other.Y;
+            Z = other.Z;
+        }
+
         #region public
         /// <summary>Parts of the viewpoint concerning x</summary>
         public double X { get; set; }

@@ -5,6 +5,17 @@ namespace weldavik.format.external.bcf.protocol.xml.dto
     /// </summary>
     public class VectorDTO
     {
+        public VectorDTO()
+        {
+        }
+
+        public VectorDTO(VectorDTO other)
+        {
+            X = other.X;
+            Y = other.Y;
+            Z = other.Z;
+        }
+
         /// <summary>Part of the vector concerning x</summary>
         public double X { get; set; }
 

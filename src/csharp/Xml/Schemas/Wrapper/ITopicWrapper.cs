@@ -40,6 +40,11 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper
 
         int Index { get; }
 
+        /// <summary>
+        /// The version's schema topic that the wrapper reads and writes.
+        /// </summary>
+        object SchemaTopic { get; }
+
         #endregion THEPROPERTIES
     }
 }

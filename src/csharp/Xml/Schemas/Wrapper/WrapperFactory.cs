@@ -1,9 +1,8 @@
 /*
  * Serves as the version-neutral entry point for creating, loading and saving project, markup,
  * topic, comment, viewpoint, document reference, visualization, camera and component wrappers.
- * Each operation is handed unchanged to m_versionSpecific, inherited from VersionSpecificSelector.
- * Which schema version's objects come back therefore depends entirely on what that field holds at
- * call time. The Version setter is the one member that does not forward; it only records the
+ * Each operation is handed unchanged to m_versionSpecific, the factory that VersionSpecificSelector
+ * picks for the version recorded at call time, among WrapperFactory21 and WrapperFactory30. The Version setter is the one member that does not forward; it only records the
  * string.
  */
 using System.Collections.Generic;
@@ -19,6 +18,20 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper
         /// Holds the last string assigned through Version and starts as an empty string.
         /// </summary>
         public string m_bcfVersion = "";
+
+        public WrapperFactory()
+        {
+            base.m_versionSpecific = new List<IVersionSpecific>
+            {
+                new v21.WrapperFactory21 { Version = bridge.format.external.bcf.enums.BcfVersion.V21 },
+                new v30.WrapperFactory30 { Version = bridge.format.external.bcf.enums.BcfVersion.V30 }
+            };
+        }
+
+        /// <summary>
+        /// The version factory for m_bcfVersion, picked on each call.
+        /// </summary>
+        private new ISchemaWrapperFactory m_versionSpecific => (ISchemaWrapperFactory)GetVersionSpecific(m_bcfVersion);
 
         /// <summary>
         /// The property is write-only, with no getter, so the stored value can be read back only

@@ -3,6 +3,8 @@
  * ViewPointPath and SnapshotPath read and write its Viewpoint and Snapshot strings.
  */
 using System;
+using System.Collections.Generic;
+using weldavik.format.external.bcf.protocol.xml.dto;
 using weldavik.format.external.bcf.protocol.xml.schema;
 
 namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
@@ -50,5 +52,28 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
 				m_viewPoint.Snapshot = value;
 			}
 		}
+
+		public string Viewpoint
+		{
+			get { return ViewPointPath; }
+			set { ViewPointPath = value; }
+		}
+
+		public string Snapshot
+		{
+			get { return SnapshotPath; }
+			set { SnapshotPath = value; }
+		}
+
+		public bool HasSnapshot => !string.IsNullOrEmpty(SnapshotPath);
+
+		/// <summary>
+		/// Filled from the viewpoint file when a markup is read; the markup does not hold them.
+		/// </summary>
+		public OrthogonalCameraDTO OrthogonalCamera { get; set; }
+
+		public PerspectiveCameraDTO PerspectiveCamera { get; set; }
+
+		public IEnumerable<IComponentWrapper> Components { get; set; }
 	}
 }

@@ -9,6 +9,7 @@ using v21 = weldavik.format.external.bcf.protocol.xml.schema.v21;
 using weldavik.format.external.bcf.protocol.xml;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using weldavik.format.external.bcf.bcfVersionHandling;
 using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21.VisualizationInfo;
 using ln21 = weldavik.format.bcf.v21;
@@ -58,11 +59,14 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
 
         public IMarkupWrapper CreateMarkup(string path)
         {
-            // Uses the same two-step load as CreateProject(path); afterwards Topic stays null and
-            // the comment and viewpoint lists stay empty, because only the schema markup is set.
+            // Uses the same two-step load as CreateProject(path); the topic, comment and viewpoint
+            // wrappers are then built around the loaded schema objects.
             ln21.MarkupType type = ln21.MarkupType.Load(path);
             MarkupWrapper21 markupWrapper = new MarkupWrapper21();
             markupWrapper.m_markup = new protocol.xml.schema.Markup(type);
+            markupWrapper.m_topic = new TopicWrapper21() { m_topic = markupWrapper.m_markup.Topic, m_references = markupWrapper.m_markup.Topic.DocumentReference?.Select(d => new DocumentReferenceWrapper21() { m_documentReference = d }).ToArray() };
+            markupWrapper.m_comments = markupWrapper.m_markup.Comments.Select(c => new CommentWrapper21() { m_comment = c }).ToList();
+            markupWrapper.m_viewPoints = markupWrapper.m_markup.Viewpoints.Select(v => new ViewPointWrapper21() { m_viewPoint = v }).ToList();
             return markupWrapper;
         }
 
@@ -94,6 +98,7 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
             }
             topicWrapper.m_references = new DocumentReferenceWrapper21[docWrappers.Count];
             docWrappers.CopyTo(topicWrapper.m_references, 0);
+            topicWrapper.m_topic.DocumentReference = docWrappers.Select(d => d.SchemaDocumentReference).ToArray();
             wrapper.m_topic = topicWrapper;
             IList<CommentWrapper21> commentWrappers = new List<CommentWrapper21>();
             // comments must not be null, and each element must be a CommentWrapper21, or the cast
@@ -150,7 +155,7 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
         public IViewPointWrapper CreateViewPoint(string id, bool isDeleted)
         {
             ViewPointWrapper21 viewPointWrapper = new ViewPointWrapper21();
-            viewPointWrapper.m_viewPoint = new protocol.xml.schema.ViewPoint();
+            viewPointWrapper.m_viewPoint = new protocol.xml.schema.ViewPoint() { Guid = id, IsDeleted = isDeleted };
             return viewPointWrapper;
         }
 
@@ -200,6 +205,21 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
         public void SaveVisualizationInfo(IVisualizationInfoWrapper visWrapper, string path)
         {
             ((protocol.xml.schema.v21.VisualizationInfo)(((VisualizationInfoWrapper21)visWrapper).Schema)).Save(path);
+        }
+
+        public IPerspectiveCameraWrapper CreatePerspectiveCamera()
+        {
+            return new PerspectiveCameraWrapper21() { Schema = new protocol.xml.schema.v21.PerspectiveCamera() };
+        }
+
+        public IOrthogonalCameraWrapper CreateOrthogonalCamera()
+        {
+            return new OrthogonalCameraWrapper21() { m_OrthogonalCamera = new protocol.xml.schema.v21.OrthogonalCamera() };
+        }
+
+        public IComponentWrapper CreateComponent()
+        {
+            return new ComponentWrapper21() { m_Component = new protocol.xml.schema.v21.Component() };
         }
     }
 }

@@ -19,6 +19,8 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30
 			get { return m_topic; }
 		}
 
+		object ITopicWrapper.SchemaTopic => m_topic;
+
 		public bool IsDeleted
 		{
 			// Fixed at false, whatever the wrapped topic holds.

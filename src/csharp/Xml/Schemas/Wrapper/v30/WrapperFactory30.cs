@@ -9,6 +9,7 @@ using v30 = weldavik.format.external.bcf.protocol.xml.schema.v30;
 using weldavik.format.external.bcf.protocol.xml;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using weldavik.format.external.bcf.bcfVersionHandling;
 using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30.VisualizationInfo;
 using ln30 = weldavik.format.bcf.v30;
@@ -58,11 +59,14 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30
 
         public IMarkupWrapper CreateMarkup(string path)
         {
-            // Uses the same two-step load as CreateProject(path); afterwards Topic stays null and
-            // the comment and viewpoint lists stay empty, because only the schema markup is set.
+            // Uses the same two-step load as CreateProject(path); the topic, comment and viewpoint
+            // wrappers are then built around the loaded schema objects.
             ln30.MarkupType type = ln30.MarkupType.Load(path);
             MarkupWrapper30 markupWrapper = new MarkupWrapper30();
             markupWrapper.m_markup = new protocol.xml.schema.v30.Markup(type);
+            markupWrapper.m_topic = new TopicWrapper30() { m_topic = markupWrapper.m_markup.Topic, m_references = markupWrapper.m_markup.Topic.DocumentReference?.Select(d => new DocumentReferenceWrapper30() { m_documentReference = d }).ToArray() };
+            markupWrapper.m_comments = markupWrapper.m_markup.Topic.Comments.Select(c => new CommentWrapper30() { m_comment = c }).ToList();
+            markupWrapper.m_viewPoints = markupWrapper.m_markup.Topic.Viewpoints.Select(v => new ViewPointWrapper30() { m_viewPoint = v }).ToList();
             return markupWrapper;
         }
 
@@ -94,6 +98,7 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30
             }
             topicWrapper.m_references = new DocumentReferenceWrapper30[docWrappers.Count];
             docWrappers.CopyTo(topicWrapper.m_references, 0);
+            topicWrapper.m_topic.DocumentReference = docWrappers.Select(d => d.SchemaDocumentReference).ToArray();
             wrapper.m_topic = topicWrapper;
             IList<CommentWrapper30> commentWrappers = new List<CommentWrapper30>();
             // comments must not be null, and each element must be a CommentWrapper30, or the cast
@@ -150,7 +155,7 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30
         public IViewPointWrapper CreateViewPoint(string id, bool isDeleted)
         {
             ViewPointWrapper30 viewPointWrapper = new ViewPointWrapper30();
-            viewPointWrapper.m_viewPoint = new protocol.xml.schema.v30.ViewPoint();
+            viewPointWrapper.m_viewPoint = new protocol.xml.schema.v30.ViewPoint() { Guid = id, IsDeleted = isDeleted };
             return viewPointWrapper;
         }
 
@@ -200,6 +205,21 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30
         public void SaveVisualizationInfo(IVisualizationInfoWrapper visWrapper, string path)
         {
             ((protocol.xml.schema.v30.VisualizationInfo)(((VisualizationInfoWrapper30)visWrapper).Schema)).Save(path);
+        }
+
+        public IPerspectiveCameraWrapper CreatePerspectiveCamera()
+        {
+            return new PerspectiveCameraWrapper30() { Schema = new protocol.xml.schema.v30.PerspectiveCamera() };
+        }
+
+        public IOrthogonalCameraWrapper CreateOrthogonalCamera()
+        {
+            return new OrthogonalCameraWrapper30() { m_OrthogonalCamera = new protocol.xml.schema.v30.OrthogonalCamera() };
+        }
+
+        public IComponentWrapper CreateComponent()
+        {
+            return new ComponentWrapper30() { m_Component = new protocol.xml.schema.v30.Component() };
         }
     }
 }

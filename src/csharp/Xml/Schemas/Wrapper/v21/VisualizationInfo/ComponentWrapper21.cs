@@ -9,7 +9,15 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21.Visualizat
 {
 	public class ComponentWrapper21 : IComponentWrapper
 	{
-		internal Component m_Component;
+		internal Component m_Component = new Component();
+
+		/// <summary>
+		/// How VisInfoParser marks a written component; the viewpoint file lists every component
+		/// as selected.
+		/// </summary>
+		public bool Selected { get; set; }
+
+		public bool Visible { get; set; }
 
 		public Component Schema
 		{

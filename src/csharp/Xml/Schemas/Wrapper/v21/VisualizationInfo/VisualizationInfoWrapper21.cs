@@ -3,6 +3,8 @@
  * wrappers built on every read.
  */
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using weldavik.format.external.bcf.protocol.xml.schema.v21;
 
 namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21.VisualizationInfo
@@ -55,6 +57,26 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21.Visualizat
 			{
 				var camera = (OrthogonalCameraWrapper21)value;
 				m_visualizationInfo.OrthogonalCamera = camera == null ? null : camera.Schema;
+			}
+		}
+
+		/// <summary>
+		/// The selected components of the viewpoint file; each read wraps the stored components
+		/// anew, and a write replaces the selection.
+		/// </summary>
+		public List<IComponentWrapper> Components
+		{
+			get
+			{
+				return (m_visualizationInfo.Components?.Selection ?? new List<Component>())
+					.Select(c => (IComponentWrapper)new ComponentWrapper21() { m_Component = c }).ToList();
+			}
+			set
+			{
+				m_visualizationInfo.Components = value == null ? null : new Components
+				{
+					Selection = value.Select(c => new Component { IfcGuid = c.IfcGuid, OriginatingSystem = c.OriginatingSystem, AuthoringToolId = c.AuthoringToolId }).ToList()
+				};
 			}
 		}
 	}

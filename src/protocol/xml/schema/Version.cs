@@ -1,0 +1,11 @@
+/*
+ * BCF versions that the XML side reads and writes.
+ */
+namespace weldavik.format.external.bcf.protocol.xml.schema
+{
+    public enum Version
+    {
+        V21,
+        V30
+    }
+}
