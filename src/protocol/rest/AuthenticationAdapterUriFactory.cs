@@ -4,7 +4,9 @@
  * Uri, and AuthenticationInfo.VersionId for the token, refresh and client Uris.
  */
 using System;
+using System.Collections.Generic;
 using weldavik.format.external.bcf.bcfVersionHandling;
+using weldavik.format.external.bcf.csharp.Rest.Resource;
 using weldavik.format.external.bcf.protocol.rest.Authentication;
 using weldavik.format.external.bcf.protocol.rest.interfaces;
 
@@ -12,6 +14,20 @@ namespace weldavik.format.external.bcf.protocol.rest
 {
     public class AuthenticationAdapterUriFactory : VersionSpecificSelector, IAuthenticationAdapterUriFactory
     {
+        public AuthenticationAdapterUriFactory()
+        {
+            m_versionSpecific = new List<IVersionSpecific>
+            {
+                new AuthenticationAdapterUriFactoryVersionSpecific(BcfConstants.BCFVERSION21),
+                new AuthenticationAdapterUriFactoryVersionSpecific(BcfConstants.BCFVERSION30)
+            };
+        }
+
+        private IAuthenticationAdapterUriFactory GetBodyFor(string bcfVersion)
+        {
+            return (IAuthenticationAdapterUriFactory)GetVersionSpecific(bcfVersion);
+        }
+
         #region IAuthenticationAdapterUriFactory implementation
 
         public Uri CreateAuthenticationInformationUri(string serverURL, string bcfVersion)

@@ -46,5 +46,11 @@ namespace weldavik.format.external.bcf.protocol.rest
                 .CreateDeleteCommentRequestUri(serverURL, projectId, topicId, commentId)
                 .SendDeleteRequest();
         }
+
+        private T GetApiAdapter<T>(string bcfVersion)
+        {
+            return VersionSpecificProviderManager.Singleton().Get<T>(new VersionSpecificProviderPropertyBag(BCFNameSpaces.version, bcfVersion,
+                                                                                      BCFNameSpaces.shouldReturnFirstFoundImplementation, false));
+        }
     }
 }

@@ -105,24 +105,24 @@ namespace ClrLib.Rest
 
         public bool SupportsHttpBasic { get; internal set; }
 
-        public ClrAuthToken GetTokenIfExist(string authorizationCode, string clientId, string clientSecret, string oauth2CodeUrl)
+        public AuthenticationToken GetTokenIfExist(string authorizationCode, string clientId, string clientSecret, string oauth2CodeUrl)
         {
-            return ClrAuthToken.Parse(WebService.PostForm(TokenUrl, new Dictionary<string, string>
+            return AuthenticationToken.Parse(WebService.PostForm(TokenUrl, new Dictionary<string, string>
             {
                 { "grant_type", "authorization_code" }, { "code", authorizationCode }, { "client_id", clientId }, { "client_secret", clientSecret }
             }));
         }
 
-        public ClrAuthToken RefreshToken(string serverAddress, string clientId, string clientSecret, ClrAuthToken expiredToken)
+        public AuthenticationToken RefreshToken(string serverAddress, string clientId, string clientSecret, AuthenticationToken expiredToken)
         {
-            return ClrAuthToken.Parse(WebService.PostForm(TokenUrl, new Dictionary<string, string>
+            return AuthenticationToken.Parse(WebService.PostForm(TokenUrl, new Dictionary<string, string>
             {
                 { "grant_type", "refresh_token" }, { "refresh_token", expiredToken.RefreshToken }, { "client_id", clientId }, { "client_secret", clientSecret }
             }));
         }
     }
 
-    public class ClrAuthToken
+    public class AuthenticationToken
     {
         public string AccessToken { get; private set; }
 
@@ -132,10 +132,10 @@ namespace ClrLib.Rest
 
         public AuthenticationScheme Scheme { get; private set; }
 
-        internal static ClrAuthToken Parse(string json)
+        internal static AuthenticationToken Parse(string json)
         {
             JObject token = JObject.Parse(json);
-            return new ClrAuthToken
+            return new AuthenticationToken
             {
                 AccessToken = (string)token["access_token"],
                 RefreshToken = (string)token["refresh_token"],

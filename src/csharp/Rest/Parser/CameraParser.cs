@@ -22,14 +22,14 @@ namespace weldavik.format.external.bcf.csharp.Rest.Parser
 
             var pointParser = new PointParser();
             var vectorParser = new VectorParser();
-            // The DTO's Point property is filled from the RestKeys.VIEW_POINT entry, so the JSON
-            // view point and the DTO's Point are the same value under different names.
-            var orthogonalCamera = new OrthogonalCameraDTO
+            // The DTO's CameraViewPoint property is filled from the RestKeys.VIEW_POINT entry, so the JSON
+            // view point and the DTO's CameraViewPoint are the same value under different names.
+            var orthogonalCamera = new OrthogonalCameraDTO(bcfVersion)
             {
                 AspectRatio = orthogonalCameraToken[RestKeys.ASPECT_RATIO].ToObject<double>(),
-                UpVector = vectorParser.JsonToDTO(orthogonalCameraToken[RestKeys.CAMERA_UP_VECTOR]),
-                Direction = vectorParser.JsonToDTO(orthogonalCameraToken[RestKeys.CAMERA_DIRECTION]),
-                Point = pointParser.JsonToDTO(orthogonalCameraToken[RestKeys.VIEW_POINT]),
+                CameraUpVector = vectorParser.JsonToDTO(orthogonalCameraToken[RestKeys.CAMERA_UP_VECTOR]),
+                CameraDirection = vectorParser.JsonToDTO(orthogonalCameraToken[RestKeys.CAMERA_DIRECTION]),
+                CameraViewPoint = pointParser.JsonToDTO(orthogonalCameraToken[RestKeys.VIEW_POINT]),
                 ViewToWorldScale = orthogonalCameraToken[RestKeys.VIEW_TO_WORLD_SCALE].ToObject<double>()
             };
 
@@ -47,13 +47,13 @@ namespace weldavik.format.external.bcf.csharp.Rest.Parser
             // Uses the same lookups as the orthogonal case, with FieldOfView in place of
             // ViewToWorldScale; for example, a token with aspect ratio 1.5 and field of view 60
             // yields AspectRatio 1.5 and FieldOfView 60.0.
-            var perspectiveCamera = new PerspectiveCameraDTO()
+            var perspectiveCamera = new PerspectiveCameraDTO(bcfVersion)
             {
                 AspectRatio = perspectiveCameraToken[RestKeys.ASPECT_RATIO].ToObject<double>(),
-                UpVector = vectorParser.JsonToDTO(perspectiveCameraToken[RestKeys.CAMERA_UP_VECTOR]),
-                Direction = vectorParser.JsonToDTO(perspectiveCameraToken[RestKeys.CAMERA_DIRECTION]),
+                CameraUpVector = vectorParser.JsonToDTO(perspectiveCameraToken[RestKeys.CAMERA_UP_VECTOR]),
+                CameraDirection = vectorParser.JsonToDTO(perspectiveCameraToken[RestKeys.CAMERA_DIRECTION]),
                 FieldOfView = perspectiveCameraToken[RestKeys.FIELD_OF_VIEW].ToObject<double>(),
-                Point = pointParser.JsonToDTO(perspectiveCameraToken[RestKeys.VIEW_POINT])
+                CameraViewPoint = pointParser.JsonToDTO(perspectiveCameraToken[RestKeys.VIEW_POINT])
             };
             return perspectiveCamera;
         }
@@ -67,15 +67,15 @@ namespace weldavik.format.external.bcf.csharp.Rest.Parser
             var pointParser = new PointParser();
 
             // Properties are added in initializer order (aspect ratio, up vector, direction, view
-            // point, scale), so serialized output lists them that way. A null UpVector, Direction
-            // or Point throws ArgumentNullException from the nested parser before the object is
+            // point, scale), so serialized output lists them that way. A null CameraUpVector, CameraDirection
+            // or CameraViewPoint throws ArgumentNullException from the nested parser before the object is
             // complete.
             var json = new JObject()
             {
                 { RestKeys.ASPECT_RATIO, orthogonalCamera.AspectRatio },
-                {RestKeys.CAMERA_UP_VECTOR, vectorParser.DTOToJson(orthogonalCamera.UpVector) },
-                {RestKeys.CAMERA_DIRECTION, vectorParser.DTOToJson(orthogonalCamera.Direction) },
-                {RestKeys.VIEW_POINT, pointParser.DTOToJson(orthogonalCamera.Point)},
+                {RestKeys.CAMERA_UP_VECTOR, vectorParser.DTOToJson(orthogonalCamera.CameraUpVector) },
+                {RestKeys.CAMERA_DIRECTION, vectorParser.DTOToJson(orthogonalCamera.CameraDirection) },
+                {RestKeys.VIEW_POINT, pointParser.DTOToJson(orthogonalCamera.CameraViewPoint)},
                 {RestKeys.VIEW_TO_WORLD_SCALE, orthogonalCamera.ViewToWorldScale },
             };
             return json;
@@ -95,10 +95,10 @@ namespace weldavik.format.external.bcf.csharp.Rest.Parser
             var json = new JObject()
             {
                 {RestKeys.ASPECT_RATIO, perspectiveCamera.AspectRatio},
-                {RestKeys.CAMERA_UP_VECTOR, vectorParser.DTOToJson(perspectiveCamera.UpVector)},
-                {RestKeys.CAMERA_DIRECTION, vectorParser.DTOToJson(perspectiveCamera.Direction)},
+                {RestKeys.CAMERA_UP_VECTOR, vectorParser.DTOToJson(perspectiveCamera.CameraUpVector)},
+                {RestKeys.CAMERA_DIRECTION, vectorParser.DTOToJson(perspectiveCamera.CameraDirection)},
                 {RestKeys.FIELD_OF_VIEW, perspectiveCamera.FieldOfView},
-                {RestKeys.VIEW_POINT, pointParser.DTOToJson(perspectiveCamera.Point)}
+                {RestKeys.VIEW_POINT, pointParser.DTOToJson(perspectiveCamera.CameraViewPoint)}
             };
             return json;
         }

@@ -1,8 +1,7 @@
 /*
  * Writes a project's topics to a one-sheet Excel workbook with EPPlus and stores each viewpoint
- * snapshot beside it as a PNG. CreateExportFile sets the EPPlus license context and creates the
- * output folders. It then writes the project header rows, the topic header row and one row per
- * topic, and saves the package. For each topic row, the comments are joined into one cell, and
+ * snapshot beside it as a PNG. CreateExportFile creates the output folders. It then writes the
+ * project header rows, the topic header row and one row per topic, and saves the package. For each topic row, the comments are joined into one cell, and
  * each snapshot is re-encoded to PNG through WPF imaging and placed as a picture in the snapshot
  * column. Camera positions are listed as text. Column widths come from the longest text per column
  * and are computed before any topic row is filled.
@@ -54,10 +53,6 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
             // Snapshot PNGs go into a subfolder named after the project source.
             var imageDirectory = Path.Combine(currentDirectory, project.Source);
             Directory.CreateDirectory(imageDirectory);
-
-            // LicenseContext is a static EPPlus setting and has to be set before the ExcelPackage
-            // below is created.
-            USE_LICENSE();
 
             // The workbook exists only in memory until SaveAs writes it. The using block releases
             // the package after the path is returned.
@@ -410,17 +405,6 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
             }
 
             return maxWidthValueInColumn + 3;
-        }
-
-        /// <summary>
-        /// Uses license based on the security setting. 
-        /// Add all related security here
-        /// </summary>
-        private void USE_LICENSE()
-        {
-            // Selects EPPlus's non-commercial license mode for the whole process, since
-            // LicenseContext is static.
-            ExcelPackage.LicenseContext = LicenseContext.NonCommercial;
         }
 
         /// <summary>

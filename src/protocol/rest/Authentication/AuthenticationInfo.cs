@@ -10,6 +10,8 @@ namespace weldavik.format.external.bcf.protocol.rest.Authentication
 {
     public class AuthenticationInfo
     {
+        public string VersionId { get; set; }
+
         public string AuthUrl => WebServiceSingleton.WebServiceInstance.CurrentAuth.AuthUrl;
 
         public string TokenUrl => WebServiceSingleton.WebServiceInstance.CurrentAuth.TokenUrl;

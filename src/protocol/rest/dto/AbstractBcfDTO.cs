@@ -11,5 +11,10 @@ namespace weldavik.format.external.bcf.protocol.rest.dto
         }
 
         public string BcfVersion { get; }
+
+        /// <summary>
+        /// Folder under which LocalSaveHandler keeps the object's local copy.
+        /// </summary>
+        public string LocalResourceFolderPath { get; set; }
     }
 }

@@ -16,9 +16,8 @@ namespace weldavik.format.external.bcf.protocol.rest.dto
         /// The version string goes into BcfVersion, inherited from AbstractBcfDTO; no other
         /// property is set here, so all of them start null.
         /// </summary>
-        public ViewPointDTO(string bcfVersion)
+        public ViewPointDTO(string bcfVersion) : base(bcfVersion)
         {
-            BcfVersion = bcfVersion;
         } 
         public string Id { get; set; }
         public OrthogonalCameraDTO OrthogonalCamera { get; set; }
