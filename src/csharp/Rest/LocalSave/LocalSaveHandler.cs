@@ -183,9 +183,9 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
 
         public void RemoveComment(CommentDTO comment)
         {
-            // Rebuilds the SaveComment path from the folder, a backslash and the Id-based file
-            // name. A missing file causes no error.
-            var commentFilePath = comment.LocalResourceFolderPath + @"\" + comment.Id + BcfConstants.LOCALFILECONFIG;
+            // Rebuilds the SaveComment path from the folder and the Id-based file name. A missing
+            // file causes no error.
+            var commentFilePath = Path.Combine(comment.LocalResourceFolderPath, comment.Id + BcfConstants.LOCALFILECONFIG);
             if (File.Exists(commentFilePath))
             {
                 File.Delete(commentFilePath);
@@ -195,7 +195,7 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
         public void RemoveViewPoint(ViewPointDTO viewPoint)
         {
             // Uses the same path pattern as SaveViewPoint. Nothing happens if the file is absent.
-            var viewPointFilePath = viewPoint.LocalResourceFolderPath + @"\" + viewPoint.Id + BcfConstants.LOCALFILECONFIG;
+            var viewPointFilePath = Path.Combine(viewPoint.LocalResourceFolderPath, viewPoint.Id + BcfConstants.LOCALFILECONFIG);
             if (File.Exists(viewPointFilePath))
             {
                 File.Delete(viewPointFilePath);
