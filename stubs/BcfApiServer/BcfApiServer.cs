@@ -83,9 +83,9 @@ namespace BcfApiServer
                 status = 400;
                 body = new JObject { { "message", exception.Message } }.ToString();
             }
-            byte[] bytes = Encoding.UTF8.GetBytes(body ?? "");
+            byte[] bytes = Encoding.UTF8.GetBytes(body);
             context.Response.StatusCode = status;
-            context.Response.ContentType = body != null && body.StartsWith("{") || body != null && body.StartsWith("[") ? "application/json" : "text/plain";
+            context.Response.ContentType = body.StartsWith("{") || body.StartsWith("[") ? "application/json" : "text/plain";
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
         }
