@@ -123,10 +123,12 @@ namespace weldavik.format.external.bcf.protocol.xml.schema.v30
         public string Description { get; set; }
     }
 
+    [XmlType("Comment30")]
     public partial class Comment : schema.Comment
     {
     }
 
+    [XmlType("ViewPoint30")]
     public partial class ViewPoint : schema.ViewPoint
     {
     }
@@ -182,6 +184,7 @@ namespace weldavik.format.external.bcf.protocol.xml.schema.v30
         public List<Component> Selection { get; set; }
     }
 
+    [XmlType("Component30")]
     public partial class Component : v21.Component
     {
     }
