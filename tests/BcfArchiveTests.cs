@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ICSharpCode.SharpZipLib.Zip;
+using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper;
+using weldavik.format.external.bcf.protocol.xml.dto;
+using weldavik.format.external.bcf.protocol.xml.Handler;
+using Xunit;
+
+namespace BcfLibrary.Tests
+{
+    /// <summary>
+    /// Archives and folders written through the handlers from wrappers made with WrapperFactory,
+    /// and read back through the handlers.
+    /// </summary>
+    public class BcfArchiveTests : IDisposable
+    {
+        private static readonly byte[] Png = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 1, 2, 3 };
+        private readonly string m_root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "bcf-archive-" + Guid.NewGuid())).FullName;
+
+        public void Dispose() => Directory.Delete(m_root, true);
+
+        private static string TopicGuid(int number) => "00000000-0000-0000-0000-00000000000" + number;
+
+        /// <summary>
+        /// A topic with its markup: the first of each pair has two comments and a viewpoint with a
+        /// perspective camera, two components and a snapshot.
+        /// </summary>
+        private Tuple<IMarkupWrapper, IList<IVisualizationInfoWrapper>> Topic(WrapperFactory factory, int number, string title)
+        {
+            var topic = factory.CreateTopic(false);
+            topic.Guid = TopicGuid(number);
+            topic.Title = title;
+            topic.TopicStatus = "Open";
+            topic.TopicType = "Clash";
+            topic.Priority = "High";
+            topic.CreationAuthor = "ana@example.com";
+            topic.CreationDate = new DateTime(2026, 1, number, 8, 0, 0, DateTimeKind.Utc);
+            topic.AssignedTo = "ben@example.com";
+            topic.Description = "Description " + number;
+            topic.Labels = new[] { "Structure" };
+            topic.DocumentReference = new[] { factory.CreateDocumentReference("10000000-0000-0000-0000-000000000001", "Plan", true, "http://example.com/plan.pdf") };
+            var comments = new List<ICommentWrapper>();
+            var viewPoints = new List<IViewPointWrapper>();
+            var visInfos = new List<IVisualizationInfoWrapper>();
+            if (number % 2 == 1)
+            {
+                foreach (var text in new[] { "First", "Second" })
+                {
+                    var comment = factory.CreateComment();
+                    comment.Comment1 = text;
+                    comment.Author = "ben@example.com";
+                    comment.Date = new DateTime(2026, 1, 3, 0, 0, 0, DateTimeKind.Utc);
+                    comments.Add(comment);
+                }
+                string viewPointGuid = "20000000-0000-0000-0000-00000000000" + number;
+                var viewPoint = factory.CreateViewPoint(viewPointGuid, false);
+                viewPoint.Viewpoint = "viewpoint.bcfv";
+                viewPoint.Snapshot = Path.Combine(m_root, "snapshot.png");
+                File.WriteAllBytes(viewPoint.Snapshot, Png);
+                viewPoints.Add(viewPoint);
+
+                var visInfo = factory.CreateVisualizationInfos(false);
+                visInfo.Guid = viewPointGuid;
+                var camera = factory.CreatePerspectiveCamera();
+                camera.ViewPoint = new PointDTO { X = 1, Y = 2, Z = 3 };
+                camera.Direction = new VectorDTO { X = 0, Y = 1, Z = 0 };
+                camera.UpVector = new VectorDTO { X = 0, Y = 0, Z = 1 };
+                camera.FieldOfView = 60;
+                camera.AspectRatio = 1.5;
+                visInfo.PerspectiveCamera = camera;
+                var components = new List<IComponentWrapper>();
+                foreach (var ifcGuid in new[] { "0abcdefghijklmnopqrstu", "1abcdefghijklmnopqrstu" })
+                {
+                    var component = factory.CreateComponent();
+                    component.IfcGuid = ifcGuid;
+                    components.Add(component);
+                }
+                visInfo.Components = components;
+                visInfos.Add(visInfo);
+            }
+            return Tuple.Create(factory.CreateMarkup(topic, comments, viewPoints), (IList<IVisualizationInfoWrapper>)visInfos);
+        }
+
+        private string WriteExtensions(string version)
+        {
+            string path = Path.Combine(m_root, version == "2.1" ? "extensions.xsd" : "extensions.xml");
+            File.WriteAllText(path, version == "2.1"
+                ? "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:redefine schemaLocation=\"markup.xsd\">"
+                  + "<xs:simpleType name=\"TopicType\"><xs:restriction base=\"TopicType\"><xs:enumeration value=\"Clash\"/><xs:enumeration value=\"Issue\"/></xs:restriction></xs:simpleType>"
+                  + "<xs:simpleType name=\"TopicStatus\"><xs:restriction base=\"TopicStatus\"><xs:enumeration value=\"Open\"/></xs:restriction></xs:simpleType>"
+                  + "</xs:redefine></xs:schema>"
+                : "<Extensions><TopicTypes><TopicType>Clash</TopicType><TopicType>Issue</TopicType></TopicTypes>"
+                  + "<TopicStatuses><TopicStatus>Open</TopicStatus></TopicStatuses></Extensions>");
+            return path;
+        }
+
+        private ResultDTO<ProjectDTO> AddArchive(string version)
+        {
+            var factory = new WrapperFactory { Version = version };
+            var project = factory.CreateProject();
+            project.Guid = "30000000-0000-0000-0000-000000000001";
+            project.Name = "Tower" + version;
+            if (version == "2.1")
+                project.ExtensionSchema = "extensions.xsd";
+            string document = Path.Combine(m_root, "plan.txt");
+            File.WriteAllText(document, "plan");
+            return new BcfZipHandler().AddBcfZip(project,
+                new List<Tuple<IMarkupWrapper, IList<IVisualizationInfoWrapper>>> { Topic(factory, 1, "Wall clash"), Topic(factory, 2, "Missing door") },
+                new List<string> { document }, WriteExtensions(version), null);
+        }
+
+        private static void AssertProject(ProjectDTO project, string version)
+        {
+            Assert.Equal("30000000-0000-0000-0000-000000000001", project.Id);
+            Assert.Equal("Tower" + version, project.Name);
+            Assert.Equal(new[] { "Clash", "Issue" }, project.Extensions.TopicTypes);
+            Assert.Equal(new[] { "Wall clash", "Missing door" }, project.Topics.Select(t => t.Title));
+            var topic = project.Topics[0];
+            Assert.Equal(TopicGuid(1), topic.Id);
+            Assert.Equal("Open", topic.Status);
+            Assert.Equal("Clash", topic.Type);
+            Assert.Equal("High", topic.Priority);
+            Assert.Equal("ana@example.com", topic.CreationAuthor);
+            Assert.Equal(new DateTime(2026, 1, 1, 8, 0, 0, DateTimeKind.Utc), topic.CreationDate.ToUniversalTime());
+            Assert.Equal("ben@example.com", topic.AssignedTo);
+            Assert.Equal("Description 1", topic.Description);
+            Assert.Equal(new[] { "Structure" }, topic.Labels);
+            var reference = Assert.Single(topic.DocumentReferences);
+            Assert.Equal("http://example.com/plan.pdf", reference.Reference);
+            Assert.True(reference.IsExternal);
+            Assert.Equal(new[] { "First", "Second" }, topic.Comments.Select(c => c.Comment));
+            Assert.Equal("ben@example.com", topic.Comments[0].CreationAuthor);
+            var viewPoint = Assert.Single(topic.ViewPoints);
+            Assert.Equal("20000000-0000-0000-0000-000000000001", viewPoint.Id);
+            Assert.Equal(Png, viewPoint.Snapshot);
+            Assert.Equal(new[] { 1.0, 2, 3 }, new[] { viewPoint.PerspectiveCamera.CameraViewPoint.X, viewPoint.PerspectiveCamera.CameraViewPoint.Y, viewPoint.PerspectiveCamera.CameraViewPoint.Z });
+            Assert.Equal(1.0, viewPoint.PerspectiveCamera.CameraDirection.Y);
+            Assert.Equal(1.0, viewPoint.PerspectiveCamera.CameraUpVector.Z);
+            Assert.Equal(60, viewPoint.PerspectiveCamera.FieldOfView);
+            Assert.Null(viewPoint.OrthogonalCamera);
+            Assert.Equal(new[] { "0abcdefghijklmnopqrstu", "1abcdefghijklmnopqrstu" }, viewPoint.SelectedComponents.Select(c => c.IfcGuid));
+            Assert.Empty(project.Topics[1].Comments);
+            Assert.Empty(project.Topics[1].ViewPoints);
+            var document = Assert.Single(project.Documents);
+            Assert.Equal("plan.txt", Path.GetFileName(document.FQFileName));
+        }
+
+        [Theory]
+        [InlineData("2.1")]
+        [InlineData("3.0")]
+        public void ArchiveWrittenWithAddBcfZipReadsBackWithEveryValue(string version)
+        {
+            var written = AddArchive(version);
+            Assert.False(written.HasError, string.Join("; ", written.Error.Select(e => e.Message)));
+            string archive = Path.Combine(m_root, "Tower" + version + ".bcf");
+            Assert.Equal(archive, written.Result.Source);
+
+            var read = new BcfZipHandler().GetProjectFromBcfZip(archive, null);
+            Assert.False(read.HasError, string.Join("; ", read.Error.Select(e => e.Message)));
+            AssertProject(read.Result, version);
+            using (var zip = new ZipFile(archive))
+                Assert.Contains(zip.Cast<ZipEntry>(), e => e.Name == TopicGuid(1) + "/markup.bcf");
+
+            var extensions = new BcfZipHandler().GetExtensions(archive);
+            Assert.Equal(new[] { "Open" }, extensions.Result.TopicStatuses);
+        }
+
+        [Fact]
+        public void UpdateBcfZipAddsAndChangesTopicsAndKeepsTheOthers()
+        {
+            ProjectDTO written = AddArchive("2.1").Result;
+            var factory = new WrapperFactory { Version = "2.1" };
+            var project = factory.CreateProject();
+            project.Guid = written.Id;
+            project.Name = written.Name;
+            var updated = new BcfZipHandler().UpdateBcfZip(project,
+                new List<Tuple<IMarkupWrapper, IList<IVisualizationInfoWrapper>>> { Topic(factory, 2, "Door moved"), Topic(factory, 4, "New pipe") },
+                null, written, written.Source, null);
+            Assert.False(updated.HasError, string.Join("; ", updated.Error.Select(e => e.Message)));
+
+            var read = new BcfZipHandler().GetProjectFromBcfZip(written.Source, null).Result;
+            Assert.Equal(new[] { "Wall clash", "Door moved", "New pipe" }, read.Topics.Select(t => t.Title));
+            Assert.Equal(2, read.Topics[0].Comments.Count);
+            Assert.Single(read.Documents);
+
+            var missing = new BcfZipHandler().UpdateBcfZip(project, new List<Tuple<IMarkupWrapper, IList<IVisualizationInfoWrapper>>>(), null, written, Path.Combine(m_root, "none.bcf"), null);
+            Assert.True(missing.HasError);
+        }
+
+        [Fact]
+        public void MissingFilesAndZipsThatAreNotBcfGiveErrors()
+        {
+            var missing = new BcfZipHandler().GetProjectFromBcfZip(Path.Combine(m_root, "none.bcf"), null);
+            Assert.True(missing.HasError);
+            Assert.Empty(missing.Result.Topics);
+
+            string notBcf = Path.Combine(m_root, "other.zip");
+            using (var zip = ZipFile.Create(notBcf))
+            {
+                zip.BeginUpdate();
+                zip.Add(new StringSource("hello"), "readme.txt");
+                zip.CommitUpdate();
+            }
+            Assert.True(new BcfZipHandler().GetProjectFromBcfZip(notBcf, null).HasError);
+            Assert.True(new XmlHandler().GetProject(m_root, null).HasError);
+            Assert.True(new BcfZipHandler().GetExtensions(Path.Combine(m_root, "none.xml")).HasError);
+        }
+
+        private class StringSource : IStaticDataSource
+        {
+            private readonly string m_text;
+            public StringSource(string text) => m_text = text;
+            public Stream GetSource() => new MemoryStream(System.Text.Encoding.UTF8.GetBytes(m_text));
+        }
+
+        [Theory]
+        [InlineData("2.1")]
+        [InlineData("3.0")]
+        public void UnzippedFolderReadsThroughXmlHandlerAsReadOnly(string version)
+        {
+            string archive = AddArchive(version).Result.Source;
+            string folder = Path.Combine(m_root, "unzipped");
+            new FastZip().ExtractZip(archive, folder, null);
+
+            var read = new XmlHandler().GetProject(folder, null);
+            Assert.False(read.HasError, string.Join("; ", read.Error.Select(e => e.Message)));
+            Assert.True(read.Result.IsReadOnly);
+            AssertProject(read.Result, version);
+            Assert.Equal(new[] { "Clash", "Issue" }, new XmlHandler().GetExtensions(folder).Result.TopicTypes);
+        }
+    }
+}
