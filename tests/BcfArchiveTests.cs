@@ -46,14 +46,7 @@ namespace BcfLibrary.Tests
             var visInfos = new List<IVisualizationInfoWrapper>();
             if (number % 2 == 1)
             {
-                foreach (var text in new[] { "First", "Second" })
-                {
-                    var comment = factory.CreateComment();
-                    comment.Comment1 = text;
-                    comment.Author = "ben@example.com";
-                    comment.Date = new DateTime(2026, 1, 3, 0, 0, 0, DateTimeKind.Utc);
-                    comments.Add(comment);
-                }
+                comments = WrapperFactoryTests.TwoComments(factory);
                 string viewPointGuid = "20000000-0000-0000-0000-00000000000" + number;
                 var viewPoint = factory.CreateViewPoint(viewPointGuid, false);
                 viewPoint.Viewpoint = "viewpoint.bcfv";
@@ -61,24 +54,7 @@ namespace BcfLibrary.Tests
                 File.WriteAllBytes(viewPoint.Snapshot, Png);
                 viewPoints.Add(viewPoint);
 
-                var visInfo = factory.CreateVisualizationInfos(false);
-                visInfo.Guid = viewPointGuid;
-                var camera = factory.CreatePerspectiveCamera();
-                camera.ViewPoint = new PointDTO { X = 1, Y = 2, Z = 3 };
-                camera.Direction = new VectorDTO { X = 0, Y = 1, Z = 0 };
-                camera.UpVector = new VectorDTO { X = 0, Y = 0, Z = 1 };
-                camera.FieldOfView = 60;
-                camera.AspectRatio = 1.5;
-                visInfo.PerspectiveCamera = camera;
-                var components = new List<IComponentWrapper>();
-                foreach (var ifcGuid in new[] { "0abcdefghijklmnopqrstu", "1abcdefghijklmnopqrstu" })
-                {
-                    var component = factory.CreateComponent();
-                    component.IfcGuid = ifcGuid;
-                    components.Add(component);
-                }
-                visInfo.Components = components;
-                visInfos.Add(visInfo);
+                visInfos.Add(WrapperFactoryTests.PerspectiveVisualizationInfo(factory, viewPointGuid));
             }
             return Tuple.Create(factory.CreateMarkup(topic, comments, viewPoints), (IList<IVisualizationInfoWrapper>)visInfos);
         }

@@ -14,6 +14,49 @@ namespace BcfLibrary.Tests
 
         public void Dispose() => Directory.Delete(m_root, true);
 
+        /// <summary>
+        /// Comments "First" and "Second" by ben@example.com.
+        /// </summary>
+        internal static List<ICommentWrapper> TwoComments(WrapperFactory factory)
+        {
+            var comments = new List<ICommentWrapper>();
+            foreach (var text in new[] { "First", "Second" })
+            {
+                var comment = factory.CreateComment();
+                comment.Comment1 = text;
+                comment.Author = "ben@example.com";
+                comment.Date = new DateTime(2026, 1, 3, 0, 0, 0, DateTimeKind.Utc);
+                comments.Add(comment);
+            }
+            return comments;
+        }
+
+        /// <summary>
+        /// A perspective camera at (1, 2, 3) looking along Y with Z up, and two components.
+        /// </summary>
+        internal static IVisualizationInfoWrapper PerspectiveVisualizationInfo(WrapperFactory factory, string guid)
+        {
+            var visInfo = factory.CreateVisualizationInfos(false);
+            visInfo.Guid = guid;
+            var camera = factory.CreatePerspectiveCamera();
+            camera.ViewPoint = new PointDTO { X = 1, Y = 2, Z = 3 };
+            camera.Direction = new VectorDTO { X = 0, Y = 1, Z = 0 };
+            camera.UpVector = new VectorDTO { X = 0, Y = 0, Z = 1 };
+            camera.FieldOfView = 60;
+            camera.AspectRatio = 1.5;
+            visInfo.PerspectiveCamera = camera;
+            var components = new List<IComponentWrapper>();
+            foreach (var ifcGuid in new[] { "0abcdefghijklmnopqrstu", "1abcdefghijklmnopqrstu" })
+            {
+                var component = factory.CreateComponent();
+                component.IfcGuid = ifcGuid;
+                component.AuthoringToolId = "tool-" + ifcGuid[0];
+                components.Add(component);
+            }
+            visInfo.Components = components;
+            return visInfo;
+        }
+
         [Theory]
         [InlineData("2.1")]
         [InlineData("3.0")]
@@ -41,15 +84,7 @@ namespace BcfLibrary.Tests
             topic.DueDateSpecified = true;
             topic.Labels = new[] { "Structure", "MEP" };
             topic.DocumentReference = new[] { factory.CreateDocumentReference("22222222-0000-0000-0000-000000000001", "Plan", true, "http://example.com/plan.pdf") };
-            var comments = new List<ICommentWrapper>();
-            foreach (var text in new[] { "First", "Second" })
-            {
-                var comment = factory.CreateComment();
-                comment.Comment1 = text;
-                comment.Author = "ben@example.com";
-                comment.Date = new DateTime(2026, 1, 3, 0, 0, 0, DateTimeKind.Utc);
-                comments.Add(comment);
-            }
+            var comments = TwoComments(factory);
             var viewPoint = factory.CreateViewPoint("33333333-0000-0000-0000-000000000001", false);
             viewPoint.ViewPointPath = "viewpoint.bcfv";
             viewPoint.SnapshotPath = "snapshot.png";
@@ -77,24 +112,7 @@ namespace BcfLibrary.Tests
             Assert.Equal("viewpoint.bcfv", viewPointBack.ViewPointPath);
             Assert.Equal("snapshot.png", viewPointBack.SnapshotPath);
 
-            var visInfo = factory.CreateVisualizationInfos(false);
-            visInfo.Guid = viewPoint.Guid;
-            var camera = factory.CreatePerspectiveCamera();
-            camera.ViewPoint = new PointDTO { X = 1, Y = 2, Z = 3 };
-            camera.Direction = new VectorDTO { X = 0, Y = 1, Z = 0 };
-            camera.UpVector = new VectorDTO { X = 0, Y = 0, Z = 1 };
-            camera.FieldOfView = 60;
-            camera.AspectRatio = 1.5;
-            visInfo.PerspectiveCamera = camera;
-            var components = new List<IComponentWrapper>();
-            foreach (var ifcGuid in new[] { "0abcdefghijklmnopqrstu", "1abcdefghijklmnopqrstu" })
-            {
-                var component = factory.CreateComponent();
-                component.IfcGuid = ifcGuid;
-                component.AuthoringToolId = "tool-" + ifcGuid[0];
-                components.Add(component);
-            }
-            visInfo.Components = components;
+            var visInfo = PerspectiveVisualizationInfo(factory, viewPoint.Guid);
             var visInfoPath = Path.Combine(m_root, "viewpoint.bcfv");
             factory.SaveVisualizationInfo(visInfo, visInfoPath);
 
