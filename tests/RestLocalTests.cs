@@ -39,14 +39,14 @@ namespace BcfLibrary.Tests
             var ortho = new OrthogonalCameraDTO(version)
             {
                 CameraViewPoint = Point(1, 2, 3), CameraDirection = Vector(0, 1, 0),
-                CameraUpVector = Vector(0, 0, 1), ViewToWorldScale = 12.5, AspectRatio = 1.5
+                CameraUpVector = Vector(0, 0, 1), ViewToWorldScale = 12.5, AspectRatio = version == "3.0" ? 1.5 : (double?)null
             };
             var orthoBack = parser.JsonToDTOOrthogonalCamera(JToken.Parse(parser.OrthogonalCameraDTOToJson(ortho, version).ToString()), version);
             AssertSame(ortho.CameraViewPoint, orthoBack.CameraViewPoint);
             AssertSame(ortho.CameraDirection, orthoBack.CameraDirection);
             AssertSame(ortho.CameraUpVector, orthoBack.CameraUpVector);
             Assert.Equal(12.5, orthoBack.ViewToWorldScale);
-            Assert.Equal(1.5, orthoBack.AspectRatio);
+            Assert.Equal(ortho.AspectRatio, orthoBack.AspectRatio);
             Assert.Equal(version, orthoBack.BcfVersion);
 
             var persp = new PerspectiveCameraDTO(version)
@@ -73,6 +73,13 @@ namespace BcfLibrary.Tests
             Assert.Equal(new[] { "aspect_ratio", "camera_up_vector", "camera_direction", "camera_view_point", "view_to_world_scale" },
                 ((JObject)json).Properties().Select(p => p.Name));
             Assert.Equal(3.0, json["camera_view_point"]["z"].ToObject<double>());
+
+            // A 2.1 camera has no aspect_ratio; it reads as null, and its own output reads back.
+            var camera21 = parser.JsonToDTOPerspectiveCamera(JToken.Parse("{\"camera_view_point\":{\"x\":1,\"y\":2,\"z\":3}," +
+                "\"camera_direction\":{\"x\":1,\"y\":0,\"z\":0},\"camera_up_vector\":{\"x\":0,\"y\":0,\"z\":1},\"field_of_view\":60}"), "2.1");
+            Assert.Null(camera21.AspectRatio);
+            Assert.Null(parser.JsonToDTOPerspectiveCamera(parser.PerspectiveCameraDTOToJson(camera21, "2.1"), "2.1").AspectRatio);
+            Assert.Null(parser.JsonToDTOOrthogonalCamera(json, "2.1").AspectRatio);
 
             Assert.Throws<ArgumentNullException>(() => parser.OrthogonalCameraDTOToJson(null, "2.1"));
             Assert.Throws<ArgumentNullException>(() => parser.PerspectiveCameraDTOToJson(null, "2.1"));

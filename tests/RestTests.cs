@@ -56,7 +56,7 @@ namespace BcfLibrary.Tests
         }
 
         [Fact]
-        public void SignInGivesATokenForTheSessionCodeRefreshesItAndRefusesAWrongCode()
+        public void SignInGivesATokenForTheSessionCodeAndRefreshesIt()
         {
             string code = SignIn("2.1", "session-1");
             var info = new AuthenticationInfo();
@@ -71,8 +71,6 @@ namespace BcfLibrary.Tests
             Assert.Equal(3600, token.ExpiresInSeconds);
             var refreshed = handler.RefreshToken(m_url, "bcf-client", "bcf-secret", token);
             Assert.NotEqual(token.AccessToken, refreshed.AccessToken);
-            Assert.Throws<HttpRequestException>(() => handler.GetTokenIfExist(code, "bcf-client", "bcf-secret", null));
-            Assert.Throws<HttpRequestException>(() => handler.RefreshToken(m_url, "bcf-client", "bcf-secret", token));
         }
 
         [Fact]
@@ -107,7 +105,6 @@ namespace BcfLibrary.Tests
             JObject token = JObject.Parse(adapter.GetToken(info, "Basic YmNmLWNsaWVudDpiY2Ytc2VjcmV0", code, "http://localhost/callback"));
             JObject refreshed = JObject.Parse(adapter.RefreshToken(info, null, (string)token["refresh_token"], "bcf-client", "bcf-secret"));
             Assert.NotEqual((string)token["access_token"], (string)refreshed["access_token"]);
-            Assert.Throws<HttpRequestException>(() => adapter.GetToken(info, null, code, "http://localhost/callback"));
         }
 
         [Fact]

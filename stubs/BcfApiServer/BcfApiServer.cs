@@ -119,14 +119,15 @@ namespace BcfApiServer
             }
             if (route == "GET clientservices/sessions" && path.Length == 4)
                 return m_codesBySession.TryGetValue(path[2], out string sessionCode) ? sessionCode : NotFound(ref status);
+            // BCF API 2.1 gives its auth information under bcf/2.1/auth, 3.0 under the Foundation API.
+            if (method == "GET" && (string.Join("/", path) == "bcf/2.1/auth" || string.Join("/", path) == "foundation/1.0/auth"))
+                return new JObject
+                {
+                    { "oauth2_auth_url", BaseUrl + "authorize" }, { "oauth2_token_url", BaseUrl + "token" },
+                    { "oauth2_dynamic_client_reg_url", BaseUrl + "register" }, { "http_basic_supported", true }
+                }.ToString();
             if (path.Length >= 3 && path[0] == "bcf" && s_versions.Contains(path[1]))
             {
-                if (method == "GET" && path.Length == 3 && path[2] == "auth")
-                    return new JObject
-                    {
-                        { "oauth2_auth_url", BaseUrl + "authorize" }, { "oauth2_token_url", BaseUrl + "token" },
-                        { "oauth2_dynamic_client_reg_url", BaseUrl + "register" }, { "http_basic_supported", true }
-                    }.ToString();
                 if ((path.Length == 7 || path.Length == 8) && path[2] == "projects" && path[4] == "topics" && path[6] == "comments")
                     return Comments(method, string.Join("/", path.Take(6)), path.Length == 8 ? path[7] : null, requestBody, ref status);
             }

@@ -1,10 +1,11 @@
 /*
- * Sign-in request Uris of one BCF API version: the auth information under bcf/{version}/auth,
- * the token and refresh requests at the server's token address, and the client request at its
- * authorization address.
+ * Sign-in request Uris of one BCF API version: the auth information under bcf/2.1/auth for 2.1 and
+ * under the Foundation API's foundation/1.0/auth for 3.0, the token and refresh requests at the
+ * server's token address, and the client request at its authorization address.
  */
 using System;
 using weldavik.format.external.bcf.bcfVersionHandling;
+using weldavik.format.external.bcf.csharp.Rest.Resource;
 using weldavik.format.external.bcf.protocol.rest.Authentication;
 using weldavik.format.external.bcf.protocol.rest.interfaces;
 
@@ -23,7 +24,7 @@ namespace weldavik.format.external.bcf.protocol.rest
 
         public Uri CreateAuthenticationInformationUri(string serverURL, string bcfVersion)
         {
-            return new Uri(new Uri(serverURL), $"bcf/{Version}/auth");
+            return new Uri(new Uri(serverURL), Version == BcfConstants.BCFVERSION30 ? "foundation/1.0/auth" : $"bcf/{Version}/auth");
         }
 
         public Uri CreateTokenRequestUri(AuthenticationInfo authenticationInformation)

@@ -63,8 +63,8 @@ namespace ClrLib.Rest
         public void Login(string serverAddress, SchemaVersion.Version version, string clientId, string clientSecret, string scope,
             string sessionId, ConnectionType connectionType, string oauth2CodeUrl)
         {
-            string versionText = version == SchemaVersion.Version.version_30 ? "3.0" : "2.1";
-            JObject info = JObject.Parse(Get(new Uri(new Uri(serverAddress), $"bcf/{versionText}/auth")));
+            string authPath = version == SchemaVersion.Version.version_30 ? "foundation/1.0/auth" : "bcf/2.1/auth";
+            JObject info = JObject.Parse(Get(new Uri(new Uri(serverAddress), authPath)));
             CurrentAuth = new CurrentAuthentication
             {
                 AuthUrl = (string)info["oauth2_auth_url"],

@@ -26,7 +26,7 @@ namespace weldavik.format.external.bcf.csharp.Rest.Parser
             // view point and the DTO's CameraViewPoint are the same value under different names.
             var orthogonalCamera = new OrthogonalCameraDTO(bcfVersion)
             {
-                AspectRatio = orthogonalCameraToken[RestKeys.ASPECT_RATIO].ToObject<double>(),
+                AspectRatio = orthogonalCameraToken[RestKeys.ASPECT_RATIO]?.ToObject<double?>(),
                 CameraUpVector = vectorParser.JsonToDTO(orthogonalCameraToken[RestKeys.CAMERA_UP_VECTOR]),
                 CameraDirection = vectorParser.JsonToDTO(orthogonalCameraToken[RestKeys.CAMERA_DIRECTION]),
                 CameraViewPoint = pointParser.JsonToDTO(orthogonalCameraToken[RestKeys.VIEW_POINT]),
@@ -46,10 +46,11 @@ namespace weldavik.format.external.bcf.csharp.Rest.Parser
 
             // Uses the same lookups as the orthogonal case, with FieldOfView in place of
             // ViewToWorldScale; for example, a token with aspect ratio 1.5 and field of view 60
-            // yields AspectRatio 1.5 and FieldOfView 60.0.
+            // yields AspectRatio 1.5 and FieldOfView 60.0. A missing or null aspect ratio (2.1 has
+            // none) gives a null AspectRatio.
             var perspectiveCamera = new PerspectiveCameraDTO(bcfVersion)
             {
-                AspectRatio = perspectiveCameraToken[RestKeys.ASPECT_RATIO].ToObject<double>(),
+                AspectRatio = perspectiveCameraToken[RestKeys.ASPECT_RATIO]?.ToObject<double?>(),
                 CameraUpVector = vectorParser.JsonToDTO(perspectiveCameraToken[RestKeys.CAMERA_UP_VECTOR]),
                 CameraDirection = vectorParser.JsonToDTO(perspectiveCameraToken[RestKeys.CAMERA_DIRECTION]),
                 FieldOfView = perspectiveCameraToken[RestKeys.FIELD_OF_VIEW].ToObject<double>(),

@@ -1,6 +1,6 @@
 /*
  * Presents the library's token through IAuthenticationToken by forwarding each property to
- * ClrLibAuthenticationToken at every read, so the class keeps no copies of its own.
+ * ClrLibAuthenticationToken at every read, so this part of the class keeps no copies of its own.
  */
 using ClrLib.Rest;
 using weldavik.format.external.bcf.protocol.rest.interfaces;
@@ -9,13 +9,6 @@ namespace weldavik.format.external.bcf.protocol.rest.Authentication
 {
     public partial class AuthenticationToken : IAuthenticationToken
     {
-        public AuthenticationToken(ClrLib.Rest.AuthenticationToken clrLibAuthenticationToken)
-        {
-            ClrLibAuthenticationToken = clrLibAuthenticationToken;
-        }
-
-        public ClrLib.Rest.AuthenticationToken ClrLibAuthenticationToken { get; }
-
         public string AccessToken => ClrLibAuthenticationToken.AccessToken;
         public string RefreshToken => ClrLibAuthenticationToken.RefreshToken;
         public long ExpiresInSeconds => ClrLibAuthenticationToken.ExpiresInSeconds;

@@ -54,14 +54,12 @@ namespace weldavik.format.external.bcf.protocol.xml.messaging
             /// <summary>
             /// The project folder, named after the project, in the lookup directory; a lookup
             /// directory that already is that folder is kept. The path ends with a separator and
-            /// the folder is created. With mustBeNew, an existing folder is refused.
+            /// the folder is created.
             /// </summary>
             public static string CreatePath(ProjectDTO project, string initialLookupDirectory, string extensionSchema, bool mustBeNew)
             {
                 string lookup = Path.GetFullPath(initialLookupDirectory).TrimEnd(Path.DirectorySeparatorChar);
                 string folder = Path.GetFileName(lookup) == project.Name ? lookup : Path.Combine(lookup, project.Name);
-                if (mustBeNew && Directory.Exists(folder))
-                    throw new IOException($"The folder {folder} exists already.");
                 Directory.CreateDirectory(folder);
                 return folder + Path.DirectorySeparatorChar;
             }

@@ -1,6 +1,8 @@
 /*
- * Base types of the BCF project and markup files. Load reads the file into the schema class of
- * its version, and Save writes the object as that schema class.
+ * Stand-in for the outside BCF schema assembly's base types (weldavik.format.bcf.v21 and v30
+ * ProjectType and MarkupType) that the library's schema classes derive from. Compiled into the
+ * library, since Load reads the file into the library's schema class of its version; Save writes
+ * the object as that schema class.
  */
 using weldavik.format.external.bcf.protocol.xml.schema;
 
