@@ -19,7 +19,13 @@ namespace BcfLibrary.Tests
         private static readonly byte[] Png = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 1, 2, 3 };
         private readonly string m_root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "bcf-archive-" + Guid.NewGuid())).FullName;
 
-        public void Dispose() => Directory.Delete(m_root, true);
+        private readonly BcfZipHandler m_handler = new BcfZipHandler();
+
+        public void Dispose()
+        {
+            m_handler.Dispose();
+            Directory.Delete(m_root, true);
+        }
 
         private static string TopicGuid(int number) => "00000000-0000-0000-0000-00000000000" + number;
 
@@ -82,7 +88,7 @@ namespace BcfLibrary.Tests
                 project.ExtensionSchema = "extensions.xsd";
             string document = Path.Combine(m_root, "plan.txt");
             File.WriteAllText(document, "plan");
-            return new BcfZipHandler().AddBcfZip(project,
+            return m_handler.AddBcfZip(project,
                 new List<Tuple<IMarkupWrapper, IList<IVisualizationInfoWrapper>>> { Topic(factory, 1, "Wall clash"), Topic(factory, 2, "Missing door") },
                 new List<string> { document }, WriteExtensions(version), null);
         }
@@ -133,13 +139,17 @@ namespace BcfLibrary.Tests
             string archive = Path.Combine(m_root, "Tower" + version + ".bcf");
             Assert.Equal(archive, written.Result.Source);
 
-            var read = new BcfZipHandler().GetProjectFromBcfZip(archive, null);
+            var read = m_handler.GetProjectFromBcfZip(archive, null);
             Assert.False(read.HasError, string.Join("; ", read.Error.Select(e => e.Message)));
             AssertProject(read.Result, version);
             using (var zip = new ZipFile(archive))
+            {
                 Assert.Contains(zip.Cast<ZipEntry>(), e => e.Name == TopicGuid(1) + "/markup.bcf");
+                using (var reader = new StreamReader(zip.GetInputStream(zip.GetEntry("bcf.version"))))
+                    Assert.Equal(version == "2.1", reader.ReadToEnd().Contains("<DetailedVersion>2.1</DetailedVersion>"));
+            }
 
-            var extensions = new BcfZipHandler().GetExtensions(archive);
+            var extensions = m_handler.GetExtensions(archive);
             Assert.Equal(new[] { "Open" }, extensions.Result.TopicStatuses);
         }
 
@@ -151,24 +161,24 @@ namespace BcfLibrary.Tests
             var project = factory.CreateProject();
             project.Guid = written.Id;
             project.Name = written.Name;
-            var updated = new BcfZipHandler().UpdateBcfZip(project,
+            var updated = m_handler.UpdateBcfZip(project,
                 new List<Tuple<IMarkupWrapper, IList<IVisualizationInfoWrapper>>> { Topic(factory, 2, "Door moved"), Topic(factory, 4, "New pipe") },
                 null, written, written.Source, null);
             Assert.False(updated.HasError, string.Join("; ", updated.Error.Select(e => e.Message)));
 
-            var read = new BcfZipHandler().GetProjectFromBcfZip(written.Source, null).Result;
+            var read = m_handler.GetProjectFromBcfZip(written.Source, null).Result;
             Assert.Equal(new[] { "Wall clash", "Door moved", "New pipe" }, read.Topics.Select(t => t.Title));
             Assert.Equal(2, read.Topics[0].Comments.Count);
             Assert.Single(read.Documents);
 
-            var missing = new BcfZipHandler().UpdateBcfZip(project, new List<Tuple<IMarkupWrapper, IList<IVisualizationInfoWrapper>>>(), null, written, Path.Combine(m_root, "none.bcf"), null);
+            var missing = m_handler.UpdateBcfZip(project, new List<Tuple<IMarkupWrapper, IList<IVisualizationInfoWrapper>>>(), null, written, Path.Combine(m_root, "none.bcf"), null);
             Assert.True(missing.HasError);
         }
 
         [Fact]
         public void MissingFilesAndZipsThatAreNotBcfGiveErrors()
         {
-            var missing = new BcfZipHandler().GetProjectFromBcfZip(Path.Combine(m_root, "none.bcf"), null);
+            var missing = m_handler.GetProjectFromBcfZip(Path.Combine(m_root, "none.bcf"), null);
             Assert.True(missing.HasError);
             Assert.Empty(missing.Result.Topics);
 
@@ -179,9 +189,9 @@ namespace BcfLibrary.Tests
                 zip.Add(new StringSource("hello"), "readme.txt");
                 zip.CommitUpdate();
             }
-            Assert.True(new BcfZipHandler().GetProjectFromBcfZip(notBcf, null).HasError);
+            Assert.True(m_handler.GetProjectFromBcfZip(notBcf, null).HasError);
             Assert.True(new XmlHandler().GetProject(m_root, null).HasError);
-            Assert.True(new BcfZipHandler().GetExtensions(Path.Combine(m_root, "none.xml")).HasError);
+            Assert.True(m_handler.GetExtensions(Path.Combine(m_root, "none.xml")).HasError);
         }
 
         private class StringSource : IStaticDataSource
@@ -189,6 +199,77 @@ namespace BcfLibrary.Tests
             private readonly string m_text;
             public StringSource(string text) => m_text = text;
             public Stream GetSource() => new MemoryStream(System.Text.Encoding.UTF8.GetBytes(m_text));
+        }
+
+        private const string HandMadeTopic = "<Topic Guid=\"50000000-0000-0000-0000-000000000001\" TopicType=\"Issue\" TopicStatus=\"Open\"><Title>Hand made</Title>"
+            + "<CreationDate>2026-01-01T00:00:00Z</CreationDate><CreationAuthor>ana@example.com</CreationAuthor>";
+        private const string HandMadeComment = "<Comment Guid=\"51000000-0000-0000-0000-000000000001\"><Date>2026-01-02T00:00:00Z</Date>"
+            + "<Author>ben@example.com</Author><Comment>Look</Comment><Viewpoint Guid=\"52000000-0000-0000-0000-000000000001\"/></Comment>";
+        private const string HandMadeCamera = "<PerspectiveCamera><CameraViewPoint><X>1</X><Y>2</Y><Z>3</Z></CameraViewPoint>"
+            + "<CameraDirection><X>0</X><Y>1</Y><Z>0</Z></CameraDirection><CameraUpVector><X>0</X><Y>0</Y><Z>1</Z></CameraUpVector><FieldOfView>60</FieldOfView>";
+
+        /// <summary>
+        /// Archives laid out by hand as the public BCF-XML format of each version has them: a
+        /// topic with a comment on a viewpoint, a perspective camera (3.0 with AspectRatio 1.6),
+        /// 2.1 components selected and visible, and a 3.0 project document.
+        /// </summary>
+        [Theory]
+        [InlineData("2.1")]
+        [InlineData("3.0")]
+        public void HandMadeArchivesReadAsTheirVersionHasThem(string version)
+        {
+            string topicFolder = "50000000-0000-0000-0000-000000000001/";
+            var files = version == "2.1"
+                ? new Dictionary<string, string>
+                {
+                    ["bcf.version"] = "<Version VersionId=\"2.1\"><DetailedVersion>2.1</DetailedVersion></Version>",
+                    [topicFolder + "markup.bcf"] = "<Markup>" + HandMadeTopic + "</Topic>" + HandMadeComment
+                        + "<Viewpoints Guid=\"52000000-0000-0000-0000-000000000001\"><Viewpoint>viewpoint.bcfv</Viewpoint></Viewpoints></Markup>",
+                    [topicFolder + "viewpoint.bcfv"] = "<VisualizationInfo Guid=\"52000000-0000-0000-0000-000000000001\"><Components><Selection>"
+                        + "<Component IfcGuid=\"0abcdefghijklmnopqrstu\"><OriginatingSystem>CAD</OriginatingSystem><AuthoringToolId>7</AuthoringToolId></Component>"
+                        + "</Selection><Visibility DefaultVisibility=\"false\"><Exceptions><Component IfcGuid=\"1abcdefghijklmnopqrstu\"/></Exceptions></Visibility>"
+                        + "</Components>" + HandMadeCamera + "</PerspectiveCamera></VisualizationInfo>"
+                }
+                : new Dictionary<string, string>
+                {
+                    ["bcf.version"] = "<Version VersionId=\"3.0\"/>",
+                    [topicFolder + "markup.bcf"] = "<Markup>" + HandMadeTopic + "<Comments>" + HandMadeComment + "</Comments><Viewpoints>"
+                        + "<ViewPoint Guid=\"52000000-0000-0000-0000-000000000001\"><Viewpoint>viewpoint.bcfv</Viewpoint></ViewPoint></Viewpoints></Topic></Markup>",
+                    [topicFolder + "viewpoint.bcfv"] = "<VisualizationInfo Guid=\"52000000-0000-0000-0000-000000000001\">" + HandMadeCamera
+                        + "<AspectRatio>1.6</AspectRatio></PerspectiveCamera></VisualizationInfo>",
+                    ["documents.xml"] = "<DocumentInfo><Documents><Document Guid=\"53000000-0000-0000-0000-000000000001\"><Filename>plan.txt</Filename></Document></Documents></DocumentInfo>",
+                    ["Documents/plan.txt"] = "plan"
+                };
+            string archive = Path.Combine(m_root, "hand" + version + ".bcf");
+            using (var zip = ZipFile.Create(archive))
+            {
+                zip.BeginUpdate();
+                foreach (var file in files)
+                    zip.Add(new StringSource(file.Value), file.Key);
+                zip.CommitUpdate();
+            }
+
+            string document;
+            using (var handler = new BcfZipHandler())
+            {
+                var read = handler.GetProjectFromBcfZip(archive, null);
+                Assert.False(read.HasError, string.Join("; ", read.Error.Select(e => e.Message)));
+                var topic = Assert.Single(read.Result.Topics);
+                Assert.Equal("52000000-0000-0000-0000-000000000001", topic.Comments.Single().ViewPointId);
+                var viewPoint = Assert.Single(topic.ViewPoints);
+                Assert.Equal(60, viewPoint.PerspectiveCamera.FieldOfView);
+                if (version == "2.1")
+                {
+                    Assert.Equal(new[] { "0abcdefghijklmnopqrstu", "1abcdefghijklmnopqrstu" }, viewPoint.SelectedComponents.Select(c => c.IfcGuid));
+                    Assert.Equal("CAD", viewPoint.SelectedComponents[0].OriginatingSystem);
+                    Assert.Equal("7", viewPoint.SelectedComponents[0].AuthoringToolId);
+                    return;
+                }
+                Assert.Equal(1.6, viewPoint.PerspectiveCamera.AspectRatio);
+                document = Assert.Single(read.Result.Documents).FQFileName;
+                Assert.Equal("plan", File.ReadAllText(document));
+            }
+            Assert.False(File.Exists(document));
         }
 
         [Theory]

@@ -83,7 +83,7 @@ namespace BcfLibrary.Tests
             topic.DueDate = new DateTime(2026, 2, 1, 0, 0, 0, DateTimeKind.Utc);
             topic.DueDateSpecified = true;
             topic.Labels = new[] { "Structure", "MEP" };
-            topic.DocumentReference = new[] { factory.CreateDocumentReference("22222222-0000-0000-0000-000000000001", "Plan", true, "http://example.com/plan.pdf") };
+            topic.DocumentReference = new[] { factory.CreateDocumentReference("22222222-0000-0000-0000-000000000001", "Plan", true, "http://example.com/plan.pdf"), null };
             var comments = TwoComments(factory);
             var viewPoint = factory.CreateViewPoint("33333333-0000-0000-0000-000000000001", false);
             viewPoint.ViewPointPath = "viewpoint.bcfv";
@@ -123,7 +123,7 @@ namespace BcfLibrary.Tests
             Assert.Equal(new[] { 0.0, 1, 0 }, new[] { cameraBack.Direction.X, cameraBack.Direction.Y, cameraBack.Direction.Z });
             Assert.Equal(new[] { 0.0, 0, 1 }, new[] { cameraBack.UpVector.X, cameraBack.UpVector.Y, cameraBack.UpVector.Z });
             Assert.Equal(60, cameraBack.FieldOfView);
-            Assert.Equal(1.5, cameraBack.AspectRatio);
+            Assert.Equal(version == "3.0" ? 1.5 : 0, cameraBack.AspectRatio); // 2.1 cameras have no AspectRatio
             Assert.Equal(new[] { "0abcdefghijklmnopqrstu", "1abcdefghijklmnopqrstu" }, visInfoBack.Components.Select(c => c.IfcGuid));
             Assert.Equal("tool-1", visInfoBack.Components[1].AuthoringToolId);
         }

@@ -26,7 +26,11 @@ namespace BcfLibrary.Tests
         public void AddProjectWritesAFolderThatUpdateProjectRewritesAndOtherProjectsAreRefused()
         {
             var topic = Topic("40000000-0000-0000-0000-000000000001", "Duct clash");
-            topic.Comments.Add(new CommentDTO { Id = "41000000-0000-0000-0000-000000000001", Comment = "Move the duct", CreationAuthor = "ben@example.com", CreationDate = new DateTime(2026, 1, 3) });
+            topic.Comments.Add(new CommentDTO
+            {
+                Id = "41000000-0000-0000-0000-000000000001", Comment = "Move the duct", CreationAuthor = "ben@example.com",
+                CreationDate = new DateTime(2026, 1, 3), ViewPointId = "42000000-0000-0000-0000-000000000001"
+            });
             topic.ViewPoints.Add(new ViewPointDTO
             {
                 Id = "42000000-0000-0000-0000-000000000001",
@@ -59,11 +63,18 @@ namespace BcfLibrary.Tests
             Assert.Equal(topic.DueDate, topicBack.DueDate?.ToUniversalTime());
             Assert.Equal(new[] { "MEP" }, topicBack.Labels);
             Assert.Equal("Move the duct", topicBack.Comments.Single().Comment);
+            Assert.Equal("42000000-0000-0000-0000-000000000001", topicBack.Comments.Single().ViewPointId);
             var viewPoint = topicBack.ViewPoints.Single();
             Assert.Equal(topic.ViewPoints[0].Snapshot, viewPoint.Snapshot);
             Assert.Equal(20, viewPoint.OrthogonalCamera.ViewToWorldScale);
             Assert.Equal(3, viewPoint.OrthogonalCamera.CameraViewPoint.Z);
             Assert.Equal("2abcdefghijklmnopqrstu", viewPoint.SelectedComponents.Single().IfcGuid);
+            // A 2.1 folder: viewpoint files without AspectRatio, with Visibility; the extensions as an XML schema.
+            string viewPointFile = File.ReadAllText(Path.Combine(folder, topic.Id, viewPoint.Id + ".bcfv"));
+            Assert.DoesNotContain("AspectRatio", viewPointFile);
+            Assert.Contains("<Visibility DefaultVisibility=\"false\">", viewPointFile);
+            Assert.Equal("schema", System.Xml.Linq.XDocument.Load(Path.Combine(folder, "extensions.xml")).Root.Name.LocalName);
+            Assert.Equal(new[] { "Open" }, read.Extensions.TopicStatuses);
 
             topic.Title = "Duct clash moved";
             project.Topics.Add(Topic("40000000-0000-0000-0000-000000000002", "Second"));

@@ -27,6 +27,12 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
             return result;
         }
 
+        /// <summary>
+        /// The folders that archives were read into; their documents stay readable until
+        /// DeleteTempDir deletes them.
+        /// </summary>
+        private readonly List<string> m_readDirectories = new List<string>();
+
         private static string NewTempDirectory()
         {
             string directory = Path.Combine(Path.GetTempPath(), "bcf-" + Guid.NewGuid());
@@ -37,26 +43,20 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
         private ResultDTO<ProjectDTO> ExecuteGetProjectFromBcfZip(string initialLookupDirectory, WorkflowHandlerNetInterface workflowHandler)
         {
             string tempDirectory = NewTempDirectory();
+            m_readDirectories.Add(tempDirectory);
+            ResultDTO<ProjectDTO> result;
             try
             {
-                ResultDTO<ProjectDTO> result;
-                try
-                {
-                    ZipHelper.ExtractZip(initialLookupDirectory, tempDirectory);
-                    result = XmlHandler.ReadProject(tempDirectory, workflowHandler);
-                }
-                catch (Exception e)
-                {
-                    result = new ResultDTO<ProjectDTO>(new ProjectDTO { Topics = new List<TopicDTO>(), Documents = new List<DocumentDTO>() });
-                    result.AddError(new ErrorDTO(ErrorDTO.ErrorType.Xml, e.Message, e));
-                }
-                result.Result.Source = initialLookupDirectory;
-                return result;
+                ZipHelper.ExtractZip(initialLookupDirectory, tempDirectory);
+                result = XmlHandler.ReadProject(tempDirectory, workflowHandler);
             }
-            finally
+            catch (Exception e)
             {
-                Directory.Delete(tempDirectory, true);
+                result = new ResultDTO<ProjectDTO>(new ProjectDTO { Topics = new List<TopicDTO>(), Documents = new List<DocumentDTO>() });
+                result.AddError(new ErrorDTO(ErrorDTO.ErrorType.Xml, e.Message, e));
             }
+            result.Result.Source = initialLookupDirectory;
+            return result;
         }
 
         /// <summary>

@@ -2,11 +2,13 @@
  * Public entry points for reading and writing archive-based projects. GetProjectFromBcfZip,
  * GetExtensions, AddBcfZip and UpdateBcfZip each call the matching Execute method with their
  * arguments and return its outcome after DoExceptionHandling. Disposal runs
- * UnlockCurrentlyLockedBcfFile and DeleteTempDir, and both return at once here.
+ * UnlockCurrentlyLockedBcfFile, which returns at once here, and DeleteTempDir, which deletes the
+ * folders that archives were read into.
  * ShowCreateBcfFileDialog likewise returns false at once.
  */
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using weldavik.bridge.format.external.bcf.enums;
 using weldavik.bridge.format.external.bcf.workflow;
@@ -112,7 +114,9 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
 
         public void DeleteTempDir()
         {
-            return;
+            foreach (string directory in m_readDirectories.Where(Directory.Exists))
+                Directory.Delete(directory, true);
+            m_readDirectories.Clear();
         }
 
         #endregion IBcfZipHandler

@@ -9,9 +9,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using weldavik.bridge.format.external.bcf.enums;
 using weldavik.bridge.format.external.bcf.workflow;
 using weldavik.format.external.bcf.bcfVersionHandling;
 using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper;
+using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21;
 using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21.VisualizationInfo;
 using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30.VisualizationInfo;
 using weldavik.format.external.bcf.protocol.xml.dto;
@@ -228,6 +230,7 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
                     comment.ModifiedDateSpecified = commentDTO.ModificationDate.HasValue;
                     comment.ModifiedDate = commentDTO.ModificationDate.GetValueOrDefault();
                     comment.ModifiedAuthor = commentDTO.ModificationAuthor;
+                    ((CommentWrapper21)comment).SchemaComment.ViewpointReference = commentDTO.ViewPointId;
                     comments.Add(comment);
                 }
                 var viewPoints = new List<IViewPointWrapper>();
@@ -298,9 +301,13 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
             return true;
         }
 
+        /// <summary>
+        /// 2.1 has a DetailedVersion element; the 3.0 Version holds only its VersionId.
+        /// </summary>
         internal static void WriteVersionFile(string directory, string version)
         {
-            new XDocument(new XElement("Version", new XAttribute("VersionId", version), new XElement("DetailedVersion", version)))
+            new XDocument(new XElement("Version", new XAttribute("VersionId", version),
+                version == BcfVersion.V21 ? new XElement("DetailedVersion", version) : null))
                 .Save(Path.Combine(directory, VERSION_FILENAME));
         }
 

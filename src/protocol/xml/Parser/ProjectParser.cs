@@ -1,7 +1,7 @@
 /*
  * Reads a project's extensions from a BCF 2.1 extensions schema (the enumerations of its simple
- * types) or a BCF 3.0 extensions.xml (its lists), and writes a project's extensions as a 3.0
- * extensions.xml.
+ * types) or a BCF 3.0 extensions.xml (its lists), and writes a project's extensions as the 2.1
+ * extension schema of the folders that XmlHandler writes.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -18,14 +18,15 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
             ProjectExtensionsDTO extensions = projectDTO.Extensions;
             if (extensions == null)
                 return true;
-            new XDocument(new XElement("Extensions",
-                List("TopicTypes", "TopicType", extensions.TopicTypes),
-                List("TopicStatuses", "TopicStatus", extensions.TopicStatuses),
-                List("Priorities", "Priority", extensions.Priorities),
-                List("TopicLabels", "TopicLabel", extensions.TopicLabels),
-                List("Users", "User", extensions.UserIdTypes),
-                List("SnippetTypes", "SnippetType", extensions.SnippetTypes),
-                List("Stages", "Stage", extensions.Stages))).Save(extensionsFile);
+            new XDocument(new XElement(Xs + "schema", new XAttribute(XNamespace.Xmlns + "xs", Xs.NamespaceName),
+                new XElement(Xs + "redefine", new XAttribute("schemaLocation", "markup.xsd"),
+                    SimpleType("TopicType", extensions.TopicTypes),
+                    SimpleType("TopicStatus", extensions.TopicStatuses),
+                    SimpleType("Priority", extensions.Priorities),
+                    SimpleType("TopicLabel", extensions.TopicLabels),
+                    SimpleType("UserIdType", extensions.UserIdTypes),
+                    SimpleType("SnippetType", extensions.SnippetTypes),
+                    SimpleType("Stage", extensions.Stages)))).Save(extensionsFile);
             return true;
         }
 
@@ -44,9 +45,15 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
             };
         }
 
-        private static XElement List(string name, string itemName, IList<string> values)
+        private static readonly XNamespace Xs = "http://www.w3.org/2001/XMLSchema";
+
+        /// <summary>
+        /// A simple type of markup.xsd restricted to the given values.
+        /// </summary>
+        private static XElement SimpleType(string name, IList<string> values)
         {
-            return new XElement(name, (values ?? new List<string>()).Select(v => new XElement(itemName, v)));
+            return new XElement(Xs + "simpleType", new XAttribute("name", name), new XElement(Xs + "restriction", new XAttribute("base", name),
+                (values ?? new List<string>()).Select(v => new XElement(Xs + "enumeration", new XAttribute("value", v)))));
         }
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
                 {
                     // Each camera and each of its vectors is copied only when present, so a
                     // viewpoint with no orthogonal camera gets a null OrthogonalCamera rather than
-                    // an empty one. AspectRatio is not read, so it stays 0 in the DTO.
+                    // an empty one.
                     viewPointDTO = new ViewPointDTO
                     {
                         Id = schemaViewPoint.Guid.ToString(),
@@ -74,7 +74,8 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
                                 Y = schemaViewPoint.OrthogonalCamera.CameraViewPoint.Y,
                                 Z = schemaViewPoint.OrthogonalCamera.CameraViewPoint.Z
                             },
-                            ViewToWorldScale = schemaViewPoint.OrthogonalCamera.ViewToWorldScale
+                            ViewToWorldScale = schemaViewPoint.OrthogonalCamera.ViewToWorldScale,
+                            AspectRatio = schemaViewPoint.OrthogonalCamera.AspectRatio
                         },
                         PerspectiveCamera = schemaViewPoint.PerspectiveCamera == null ? null : new PerspectiveCameraDTO
                         {
@@ -96,7 +97,8 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
                                 Y = schemaViewPoint.PerspectiveCamera.CameraViewPoint.Y,
                                 Z = schemaViewPoint.PerspectiveCamera.CameraViewPoint.Z
                             },
-                            FieldOfView = schemaViewPoint.PerspectiveCamera.FieldOfView
+                            FieldOfView = schemaViewPoint.PerspectiveCamera.FieldOfView,
+                            AspectRatio = schemaViewPoint.PerspectiveCamera.AspectRatio
                         },
                         Snapshot = GetSnapshot(schemaViewPoint, topicDirectory),
                         ViewPointFileName = schemaViewPoint.Viewpoint,
@@ -131,9 +133,10 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
                         }
                         else if (schemaComp is ComponentWrapper21 compBcf21)
                         {
-                            // Version 2.1 components carry only the IFC GUID. A component of
-                            // neither type is skipped without an error.
-                            viewPointDTO.SelectedComponents.Add(new ComponentDTO{IfcGuid = compBcf21.IfcGuid});
+                            // Version 2.1 components keep all three identifiers too. A component
+                            // of neither type is skipped without an error.
+                            viewPointDTO.SelectedComponents.Add(new ComponentDTO{IfcGuid = compBcf21.IfcGuid,
+                                OriginatingSystem = compBcf21.OriginatingSystem, AuthoringToolId = compBcf21.AuthoringToolId});
                         }
                     }
                 }
@@ -249,8 +252,7 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
                 }
                 else if (viewpointDTO.PerspectiveCamera != null)
                 {
-                    // AspectRatio is carried over in this direction, while reading does not take
-                    // it from the wrapper.
+                    // AspectRatio is carried over in both directions.
                     viewpointWrapper.PerspectiveCamera = new PerspectiveCameraWrapper
                     {
                         AspectRatio = viewpointDTO.PerspectiveCamera.AspectRatio,

@@ -37,12 +37,13 @@ namespace weldavik.format.external.bcf.protocol.xml.schema
         }
 
         /// <summary>
-        /// Writes the object as UTF-8 XML under its runtime type's root element.
+        /// Writes the object as UTF-8 XML under its runtime type's root element, through the given
+        /// serializer or else one for that type.
         /// </summary>
-        public static void Save(object obj, string path)
+        public static void Save(object obj, string path, XmlSerializer serializer = null)
         {
             using (var writer = XmlWriter.Create(path, new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = true }))
-                new XmlSerializer(obj.GetType()).Serialize(writer, obj, NoNamespaces);
+                (serializer ?? new XmlSerializer(obj.GetType())).Serialize(writer, obj, NoNamespaces);
         }
     }
 }

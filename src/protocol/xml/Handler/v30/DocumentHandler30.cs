@@ -3,7 +3,8 @@
  * implementation. CopyDocuments copies each given file into the document reference folder under a
  * temporary path, then writes one serialised DocumentList that describes them.
  * ParseProjectDirectory scans a directory for such a list file and turns its entries into
- * DocumentDTO objects through DocumentParser30.
+ * DocumentDTO objects through DocumentParser30, each naming its file in the document reference
+ * folder.
  */
 using System;
 using System.IO;
@@ -19,6 +20,7 @@ using weldavik.format.external.bcf.protocol.xml.schema.v30;
 using System.Collections.Generic;
 using weldavik.format.external.bcf.bcfVersionHandling;
 using weldavik.format.external.bcf.csharp.Net;
+using weldavik.format.external.bcf.csharp.Xml.Schemas.Enums;
 
 namespace weldavik.format.external.bcf.protocol.xml.handler.v30
 {
@@ -88,8 +90,11 @@ namespace weldavik.format.external.bcf.protocol.xml.handler.v30
                         {
                             IDocumentParser30 parser = new DocumentParser30();
 
+                            // The file name is joined to projectDirectory and DOC_REFERENCE_FOLDERNAME,
+                            // where CopyDocuments puts the file.
                             foreach (Document document in documents)
-                                documentDTOs.Add(parser.ToDocumentDTO(document));
+                                documentDTOs.Add(new DocumentDTO(parser.ToDocumentDTO(document).Id,
+                                    Path.Combine(projectDirectory, DocumentEnum.DOC_REFERENCE_FOLDERNAME, document.Folder.ToFileNameString())));
                         }
 
                         result.Result = documentDTOs;

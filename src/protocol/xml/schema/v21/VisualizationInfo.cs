@@ -1,5 +1,5 @@
 /*
- * BCF 2.1 viewpoint file (.bcfv): Guid, the selected components and the cameras.
+ * BCF 2.1 viewpoint file (.bcfv): Guid, the selected and visible components and the cameras.
  */
 using System;
 using System.Collections.Generic;
@@ -20,9 +20,22 @@ namespace weldavik.format.external.bcf.protocol.xml.schema.v21
 
         public PerspectiveCamera PerspectiveCamera { get; set; }
 
+        /// <summary>
+        /// 2.1 cameras have no AspectRatio, so the serializer leaves it out.
+        /// </summary>
+        private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(VisualizationInfo), WithoutAspectRatio());
+
+        private static XmlAttributeOverrides WithoutAspectRatio()
+        {
+            var overrides = new XmlAttributeOverrides();
+            overrides.Add(typeof(OrthogonalCameraDTO), nameof(OrthogonalCameraDTO.AspectRatio), new XmlAttributes { XmlIgnore = true });
+            overrides.Add(typeof(PerspectiveCameraDTO), nameof(PerspectiveCameraDTO.AspectRatio), new XmlAttributes { XmlIgnore = true });
+            return overrides;
+        }
+
         public void Save(string path)
         {
-            XmlSerializerHelper.Save(this, path);
+            XmlSerializerHelper.Save(this, path, Serializer);
         }
     }
 
@@ -30,6 +43,20 @@ namespace weldavik.format.external.bcf.protocol.xml.schema.v21
     {
         [XmlArrayItem("Component")]
         public List<Component> Selection { get; set; }
+
+        public Visibility Visibility { get; set; }
+    }
+
+    /// <summary>
+    /// The components' visibility: DefaultVisibility for all, and the Exceptions to it.
+    /// </summary>
+    public partial class Visibility
+    {
+        [XmlAttribute]
+        public bool DefaultVisibility { get; set; }
+
+        [XmlArrayItem("Component")]
+        public List<Component> Exceptions { get; set; }
     }
 
     public partial class Component
@@ -44,7 +71,7 @@ namespace weldavik.format.external.bcf.protocol.xml.schema.v21
 
     /// <summary>
     /// Camera elements in BCF order: CameraViewPoint, CameraDirection, CameraUpVector,
-    /// ViewToWorldScale, AspectRatio.
+    /// ViewToWorldScale; Save leaves out the AspectRatio.
     /// </summary>
     public partial class OrthogonalCamera : OrthogonalCameraDTO
     {

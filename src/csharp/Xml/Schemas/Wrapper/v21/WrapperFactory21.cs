@@ -98,7 +98,7 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
             }
             topicWrapper.m_references = new DocumentReferenceWrapper21[docWrappers.Count];
             docWrappers.CopyTo(topicWrapper.m_references, 0);
-            topicWrapper.m_topic.DocumentReference = docWrappers.Select(d => d.SchemaDocumentReference).ToArray();
+            topicWrapper.m_topic.DocumentReference = docWrappers.Where(d => d != null).Select(d => d.SchemaDocumentReference).ToArray();
             wrapper.m_topic = topicWrapper;
             IList<CommentWrapper21> commentWrappers = new List<CommentWrapper21>();
             // comments must not be null, and each element must be a CommentWrapper21, or the cast

@@ -1,7 +1,7 @@
 /*
  * Reads and writes the OriginatingSystem, AuthoringToolId and IfcGuid strings of a v21 Component
- * held in m_Component, which must be assigned before any property is used; Schema returns that
- * same object.
+ * held in m_Component, which is created with the wrapper or assigned by the factory; Schema returns
+ * that same object.
  */
 using weldavik.format.external.bcf.protocol.xml.schema.v21;
 
@@ -12,8 +12,8 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21.Visualizat
 		internal Component m_Component = new Component();
 
 		/// <summary>
-		/// How VisInfoParser marks a written component; the viewpoint file lists every component
-		/// as selected.
+		/// How VisInfoParser marks a written component; the viewpoint file lists the components
+		/// marked visible as visibility exceptions and the others as selected.
 		/// </summary>
 		public bool Selected { get; set; }
 

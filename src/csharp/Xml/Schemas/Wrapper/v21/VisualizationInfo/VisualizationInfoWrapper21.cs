@@ -61,23 +61,40 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21.Visualizat
 		}
 
 		/// <summary>
-		/// The selected components of the viewpoint file; each read wraps the stored components
-		/// anew, and a write replaces the selection.
+		/// The selected components of the viewpoint file, then the visible exceptions of a
+		/// default visibility of false; each read wraps the stored components anew. A write puts
+		/// the components marked visible under Visibility with DefaultVisibility false, and the
+		/// others in the selection beside a DefaultVisibility of true when none is visible.
 		/// </summary>
 		public List<IComponentWrapper> Components
 		{
 			get
 			{
-				return (m_visualizationInfo.Components?.Selection ?? new List<Component>())
-					.Select(c => (IComponentWrapper)new ComponentWrapper21() { m_Component = c }).ToList();
+				Components components = m_visualizationInfo.Components;
+				List<Component> visible = components?.Visibility?.DefaultVisibility == false ? components.Visibility.Exceptions : null;
+				return (components?.Selection ?? new List<Component>())
+					.Select(c => (IComponentWrapper)new ComponentWrapper21() { m_Component = c })
+					.Concat((visible ?? new List<Component>()).Select(c => new ComponentWrapper21() { m_Component = c, Visible = true })).ToList();
 			}
 			set
 			{
+				List<Component> visible = Schemas(value?.Where(c => (c as ComponentWrapper21)?.Visible == true));
+				List<Component> selection = Schemas(value?.Where(c => (c as ComponentWrapper21)?.Visible != true));
 				m_visualizationInfo.Components = value == null ? null : new Components
 				{
-					Selection = value.Select(c => new Component { IfcGuid = c.IfcGuid, OriginatingSystem = c.OriginatingSystem, AuthoringToolId = c.AuthoringToolId }).ToList()
+					Selection = selection,
+					Visibility = new Visibility { DefaultVisibility = visible == null, Exceptions = visible }
 				};
 			}
+		}
+
+		/// <summary>
+		/// New schema components for the wrappers; none gives null, so no empty list is written.
+		/// </summary>
+		private static List<Component> Schemas(IEnumerable<IComponentWrapper> components)
+		{
+			List<Component> schemas = components?.Select(c => new Component { IfcGuid = c.IfcGuid, OriginatingSystem = c.OriginatingSystem, AuthoringToolId = c.AuthoringToolId }).ToList();
+			return schemas?.Count > 0 ? schemas : null;
 		}
 	}
 }
