@@ -182,16 +182,26 @@ namespace BcfLibrary.Tests
             Assert.True(missing.HasError);
             Assert.Empty(missing.Result.Topics);
 
-            string notBcf = Path.Combine(m_root, "other.zip");
-            using (var zip = ZipFile.Create(notBcf))
-            {
-                zip.BeginUpdate();
-                zip.Add(new StringSource("hello"), "readme.txt");
-                zip.CommitUpdate();
-            }
+            string notBcf = WriteZip("other.zip", new Dictionary<string, string> { ["readme.txt"] = "hello" });
             Assert.True(m_handler.GetProjectFromBcfZip(notBcf, null).HasError);
             Assert.True(new XmlHandler().GetProject(m_root, null).HasError);
             Assert.True(m_handler.GetExtensions(Path.Combine(m_root, "none.xml")).HasError);
+        }
+
+        /// <summary>
+        /// A zip in the test folder holding each text under its entry name.
+        /// </summary>
+        private string WriteZip(string name, IDictionary<string, string> files)
+        {
+            string path = Path.Combine(m_root, name);
+            using (var zip = ZipFile.Create(path))
+            {
+                zip.BeginUpdate();
+                foreach (var file in files)
+                    zip.Add(new StringSource(file.Value), file.Key);
+                zip.CommitUpdate();
+            }
+            return path;
         }
 
         private class StringSource : IStaticDataSource
@@ -240,14 +250,7 @@ namespace BcfLibrary.Tests
                     ["documents.xml"] = "<DocumentInfo><Documents><Document Guid=\"53000000-0000-0000-0000-000000000001\"><Filename>plan.txt</Filename></Document></Documents></DocumentInfo>",
                     ["Documents/plan.txt"] = "plan"
                 };
-            string archive = Path.Combine(m_root, "hand" + version + ".bcf");
-            using (var zip = ZipFile.Create(archive))
-            {
-                zip.BeginUpdate();
-                foreach (var file in files)
-                    zip.Add(new StringSource(file.Value), file.Key);
-                zip.CommitUpdate();
-            }
+            string archive = WriteZip("hand" + version + ".bcf", files);
 
             string document;
             using (var handler = new BcfZipHandler())
