@@ -61,10 +61,11 @@ namespace BcfLibrary.Tests
                     Assert.Equal("Wall clash", sheet.Cells[7, 1].Value);
                     Assert.Equal("ana", sheet.Cells[7, 2].Value);
                     Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), sheet.Cells[7, 3].GetValue<DateTime>());
+                    Assert.Equal("02-Jan-2026 03:04:05", sheet.Cells[7, 3].Text);
                     Assert.Equal("Open", sheet.Cells[7, 4].Value);
                     Assert.Equal("Wall hits duct", sheet.Cells[7, 5].Value);
                     Assert.Equal(new[] { "First", "Second" }, ((string)sheet.Cells[7, 6].Value).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
-                    Assert.Equal(1.5 + ", 2, 04, 5, 6", sheet.Cells[7, 8].Value);
+                    Assert.Equal(new[] { 1.5 + ", 2, 0", "4, 5, 6" }, ((string)sheet.Cells[7, 8].Value).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
                     Assert.Equal("ben", sheet.Cells[7, 9].Value);
 
                     Assert.Equal("Missing door", sheet.Cells[8, 1].Value);

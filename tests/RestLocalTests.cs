@@ -137,14 +137,13 @@ namespace BcfLibrary.Tests
             handler.SaveTopic(topic);
             Directory.CreateDirectory(Path.Combine(m_root, "not-a-topic"));
 
-            var commentFolder = Path.Combine(topicFolder, "comments");
+            // Comments and viewpoints share the topic's folder with the topic file.
             foreach (var id in new[] { "c1", "c2" })
-                handler.SaveComment(new CommentDTO("2.1") { Id = id, Comment = "text " + id, CreationAuthor = "ana", LocalResourceFolderPath = commentFolder });
+                handler.SaveComment(new CommentDTO("2.1") { Id = id, Comment = "text " + id, CreationAuthor = "ana", LocalResourceFolderPath = topicFolder });
 
-            var viewPointFolder = Path.Combine(topicFolder, "viewpoints");
             handler.SaveViewPoint(new ViewPointDTO("3.0")
             {
-                Id = "v1", LocalResourceFolderPath = viewPointFolder,
+                Id = "v1", LocalResourceFolderPath = topicFolder,
                 PerspectiveCamera = new PerspectiveCameraDTO("3.0") { FieldOfView = 45, CameraViewPoint = new PointDTO { X = 7 } },
                 Components = new List<ComponentDTO> { new ComponentDTO { IfcGuid = "0abc" } }
             });
@@ -157,11 +156,11 @@ namespace BcfLibrary.Tests
             Assert.Equal(topic.DueDate, topicBack.DueDate);
             Assert.Equal("2.1", topicBack.BcfVersion);
 
-            var comments = handler.LoadComments(new TopicDTO("2.1") { LocalResourceFolderPath = commentFolder }).OrderBy(c => c.Id).ToList();
+            var comments = handler.LoadComments(new TopicDTO("2.1") { LocalResourceFolderPath = topicFolder }).OrderBy(c => c.Id).ToList();
             Assert.Equal(new[] { "text c1", "text c2" }, comments.Select(c => c.Comment));
             Assert.Equal("ana", comments[0].CreationAuthor);
 
-            var viewPointBack = Assert.Single(handler.LoadViewPoints(new TopicDTO("3.0") { LocalResourceFolderPath = viewPointFolder }));
+            var viewPointBack = Assert.Single(handler.LoadViewPoints(new TopicDTO("3.0") { LocalResourceFolderPath = topicFolder }));
             Assert.Equal("3.0", viewPointBack.BcfVersion);
             Assert.Equal(45, viewPointBack.PerspectiveCamera.FieldOfView);
             Assert.Equal(7, viewPointBack.PerspectiveCamera.CameraViewPoint.X);
@@ -170,9 +169,9 @@ namespace BcfLibrary.Tests
             Assert.Null(handler.LoadViewPoints(new TopicDTO("2.1") { LocalResourceFolderPath = Path.Combine(m_root, "missing") }));
 
             handler.RemoveComment(comments[0]);
-            Assert.Equal(new[] { "c2local.json" }, Directory.GetFiles(commentFolder).Select(Path.GetFileName));
+            Assert.Equal(new[] { "c2local.json", "local.json", "v1local.json" }, Directory.GetFiles(topicFolder).Select(Path.GetFileName).OrderBy(f => f));
             handler.RemoveViewPoint(viewPointBack);
-            Assert.Empty(Directory.GetFiles(viewPointFolder));
+            Assert.Equal(new[] { "c2local.json", "local.json" }, Directory.GetFiles(topicFolder).Select(Path.GetFileName).OrderBy(f => f));
             handler.RemoveTopic(topicBack);
             Assert.False(Directory.Exists(topicFolder));
             Assert.Empty(handler.LoadTopics(project));

@@ -108,7 +108,7 @@ namespace BcfLibrary.Tests
             Assert.Equal(comments.Select(c => c.Guid), markup.Comments.Select(c => c.Guid));
             Assert.Equal("ben@example.com", markup.Comments[1].Author);
             var viewPointBack = Assert.Single(markup.ViewPoints);
-            Assert.Equal(viewPoint.Guid, viewPointBack.Guid);
+            Assert.Equal("33333333-0000-0000-0000-000000000001", viewPointBack.Guid);
             Assert.Equal("viewpoint.bcfv", viewPointBack.ViewPointPath);
             Assert.Equal("snapshot.png", viewPointBack.SnapshotPath);
 

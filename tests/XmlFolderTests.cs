@@ -87,6 +87,10 @@ namespace BcfLibrary.Tests
             Assert.Equal(XmlHandlerMessages.ExceptionMessages.XML_HANDLER_EXCEPTION_WRONG_PROJECT,
                 handler.UpdateProject(new ProjectDTO { Name = "Plant", Source = folder }, null).Error.Single().Message);
             Assert.Equal(XmlHandlerMessages.ExceptionMessages.XML_HANDLER_EXCEPTION_WRONG_PROJECT, new XmlHandler().UpdateProject(project, null).Error.Single().Message);
+
+            // A write step that fails, here for a topic without an id, is returned as an error.
+            var failed = new XmlHandler().AddProject(new ProjectDTO { Name = "Broken", Source = m_root, Topics = new List<TopicDTO> { new TopicDTO() } }, null, m_root, null);
+            Assert.StartsWith("Broken ", failed.Error.Single().Message);
         }
     }
 }

@@ -3,8 +3,8 @@
  * LocalResourceFolderPath, and reads them back. A topic is one file named by the LOCALFILECONFIG
  * constant inside its own folder. Comments and viewpoints are files named by their Id followed by
  * that constant, so several of them can share one folder. LoadTopics treats each subfolder of the
- * project folder as a topic folder, while the comment and viewpoint loaders read the files
- * directly inside a topic's folder.
+ * project folder as a topic folder, while the comment and viewpoint loaders read the files of
+ * their own kind directly inside a topic's folder.
  */
 namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
 {
@@ -110,13 +110,15 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
 
             var commentList = new List<CommentDTO>();
 
-            // Takes every file directly in the folder, not in subfolders, and deserializes each
-            // one as a CommentDTO. The order is whatever the file system returns.
+            // Takes every comment file directly in the folder, not in subfolders; the topic file
+            // and viewpoint files there are passed over. The order is whatever the file system
+            // returns.
             var dirFiles = Directory.GetFiles(dirPath);
             foreach (var filePath in dirFiles)
             {
-                var serialized = File.ReadAllText(filePath);
-                var des = JsonConvert.DeserializeObject<CommentDTO>(serialized);
+                var des = Deserialize<CommentDTO>(filePath);
+                if (des == null)
+                    continue;
 
                 commentList.Add(des);
             }
@@ -150,7 +152,7 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
         public List<ViewPointDTO> LoadViewPoints(TopicDTO topicDTO)
         {
             // Mirrors LoadComments: returns null for a missing folder, otherwise one ViewPointDTO
-            // for each file directly in the topic's folder.
+            // for each viewpoint file directly in the topic's folder.
             var dirPath = topicDTO.LocalResourceFolderPath;
 
             if (Directory.Exists(dirPath) == false)
@@ -161,12 +163,30 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
             var dirFiles = Directory.GetFiles(dirPath);
             foreach (var filePath in dirFiles)
             {
-                var serialized = File.ReadAllText(filePath);
-                var des = JsonConvert.DeserializeObject<ViewPointDTO>(serialized);
+                var des = Deserialize<ViewPointDTO>(filePath);
+                if (des == null)
+                    continue;
 
                 viewPointList.Add(des);
             }
             return viewPointList;
+        }
+
+        /// <summary>
+        /// Reads a file of a topic's folder as T, or gives null when the file holds members that T
+        /// lacks, as the topic file and the files of the other kind do. Malformed JSON still throws.
+        /// </summary>
+        private static T Deserialize<T>(string filePath) where T : class
+        {
+            try
+            {
+                return JsonConvert.DeserializeObject<T>(File.ReadAllText(filePath),
+                    new JsonSerializerSettings { MissingMemberHandling = MissingMemberHandling.Error });
+            }
+            catch (JsonSerializationException)
+            {
+                return null;
+            }
         }
         #endregion VIEWPOINTMETHODS
 

@@ -226,8 +226,9 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
 
                 var cameraPosition = string.Empty;
                 // For each viewpoint, appends the orthogonal camera's point and then the
-                // perspective camera's point, each as "X, Y, Z". For example, an orthogonal point
-                // at (1.5, 2, 0) gives "1.5, 2, 0". A null camera or null point adds nothing.
+                // perspective camera's point, each as "X, Y, Z" followed by a carriage return. For
+                // example, an orthogonal point at (1.5, 2, 0) gives "1.5, 2, 0\r". A null camera or
+                // null point adds nothing.
                 foreach (var v in t.ViewPoints)
                 {
                     var o = v.OrthogonalCamera;
@@ -235,7 +236,7 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
                     {
                         var viewPoint = o.CameraViewPoint;
                         if (viewPoint != null)
-                            cameraPosition += viewPoint.X + ", " + viewPoint.Y + ", " + viewPoint.Z;
+                            cameraPosition += viewPoint.X + ", " + viewPoint.Y + ", " + viewPoint.Z + "\r";
                     }
 
                     var p = v.PerspectiveCamera;
@@ -243,7 +244,7 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
                     {
                         var position = p.CameraViewPoint;
                         if (position != null)
-                            cameraPosition += position.X + ", " + position.Y + ", " + position.Z;
+                            cameraPosition += position.X + ", " + position.Y + ", " + position.Z + "\r";
                     }
                 }
 
@@ -260,8 +261,8 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
 
                 using (var excelRange = worksheet.Cells[topicRow, Configuration.TOPIC_CREATED_WHEN_COLUMN])
                 {
-                    // Shows day, abbreviated month and year, followed by minutes and seconds.
-                    excelRange.Style.Numberformat.Format = @"dd-MMM-yyyy mm:ss";
+                    // Shows day, abbreviated month and year, followed by hours, minutes and seconds.
+                    excelRange.Style.Numberformat.Format = @"dd-MMM-yyyy hh:mm:ss";
                 }
 
                 var topicStatus = worksheet.Cells[topicRow, Configuration.TOPIC_STATUS_COLUMN];

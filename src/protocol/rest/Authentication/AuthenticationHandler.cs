@@ -6,6 +6,7 @@
  */
 using ClrLib.Rest;
 using ClrLib.Rest.V2;
+using weldavik.format.external.bcf.csharp.Rest.Resource;
 using weldavik.format.external.bcf.protocol.rest.interfaces;
 using weldavik.format.bcf.v2;
 
@@ -20,7 +21,8 @@ namespace weldavik.format.external.bcf.protocol.rest.Authentication
             // that the token methods below still read.
             var webServiceWrapper = new WebServiceWrapper();
             webServiceWrapper.Init(bcfVersion, "", "");
-            WebServiceSingleton.WebServiceInstance.Login(serverAddress, SchemaVersion.Version.version_21, clientId,
+            WebServiceSingleton.WebServiceInstance.Login(serverAddress,
+                bcfVersion == BcfConstants.BCFVERSION30 ? SchemaVersion.Version.version_30 : SchemaVersion.Version.version_21, clientId,
                 clientSecret, scope, sessionId, ConnectionType.Http, oauth2CodeUrl);
         }
 

@@ -48,6 +48,25 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
             return result;
         }
 
+        /// <summary>
+        /// Runs one write step; a step that answers false or throws adds an error, led by the
+        /// project's name, to the result and answers false.
+        /// </summary>
+        private static bool Written(ResultDTO<ProjectDTO> result, string projectName, Func<bool> step)
+        {
+            try
+            {
+                if (step())
+                    return true;
+                result.AddError(new ErrorDTO(ErrorDTO.ErrorType.General, projectName + " " + XmlHandlerMessages.ExceptionMessages.XML_HANDLER_EXCEPTION_NOT_WRITTEN));
+            }
+            catch (Exception e)
+            {
+                result.AddError(new ErrorDTO(ErrorDTO.ErrorType.General, projectName + " " + e.Message, e));
+            }
+            return false;
+        }
+
         #region read
         private ResultDTO<ProjectDTO> ExecuteGetProjectFromXml(string lookupDirectory, WorkflowHandlerNetInterface workflowHandler)
         {

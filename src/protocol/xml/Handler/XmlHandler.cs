@@ -69,16 +69,16 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
                 }
 
                 // Each write runs only if the previous one reported success. On the first failure
-                // the method returns early and leaves Source unchanged.
-                if (!DoExceptionHandling(WriteExtensionSchema(result.Result, bcfExtensionsPath, source)))
+                // the method returns early with that failure as an error and leaves Source unchanged.
+                if (!DoExceptionHandling(Written(result, projectDTO.Name, () => WriteExtensionSchema(result.Result, bcfExtensionsPath, source))))
                     return result;
-                if (!DoExceptionHandling(WriteMarkup(projectDTO)))
+                if (!DoExceptionHandling(Written(result, projectDTO.Name, () => WriteMarkup(projectDTO))))
                     return result;
-                if (!DoExceptionHandling(WriteVisualizationInfo(projectDTO)))
+                if (!DoExceptionHandling(Written(result, projectDTO.Name, () => WriteVisualizationInfo(projectDTO))))
                     return result;
-                if (!DoExceptionHandling(WriteBcfVersion(source)))
+                if (!DoExceptionHandling(Written(result, projectDTO.Name, () => WriteBcfVersion(source))))
                     return result;
-                if (!DoExceptionHandling(WriteProject(result.Result, source)))
+                if (!DoExceptionHandling(Written(result, projectDTO.Name, () => WriteProject(result.Result, source))))
                     return result;
             }
             else
@@ -113,9 +113,10 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
             }
 
             // The extensions file path is Source and EXTENSIONS_FILENAME concatenated, with no
-            // separator added. The outcome of this step is not checked before AddProject runs.
-            DoExceptionHandling(ProjectParser.ParseExtensionsDTOToWrapper(projectDTO, project.Result.Source + LookupDirectoryMessages.CONSTANTS.EXTENSIONS_FILENAME));
-            
+            // separator added. A failed refresh is returned as an error before AddProject runs.
+            if (!DoExceptionHandling(Written(result, projectDTO.Name, () => ProjectParser.ParseExtensionsDTOToWrapper(projectDTO, project.Result.Source + LookupDirectoryMessages.CONSTANTS.EXTENSIONS_FILENAME))))
+                return result;
+
             // The held project's extensions file is reused, and the DTO's own Source serves as the
             // lookup directory for AddProject.
             return this.AddProject(projectDTO, project.Result.Source + LookupDirectoryMessages.CONSTANTS.EXTENSIONS_FILENAME, projectDTO.Source, workflowHandler);

@@ -22,6 +22,7 @@ namespace weldavik.format.external.bcf.protocol.xml.messaging
             public const string XML_HANDLER_EXCEPTION_IS_READONLY = "The project is read-only and cannot be updated.";
             public const string XML_HANDLER_EXCEPTION_WRONG_PROJECT = "The project is not the one opened by this handler.";
             public const string XML_HANDLER_EXCEPTION_NOT_BCF = "No BCF project was found at the given path.";
+            public const string XML_HANDLER_EXCEPTION_NOT_WRITTEN = "The project could not be written.";
         }
     }
 
