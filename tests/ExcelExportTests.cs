@@ -54,6 +54,7 @@ namespace BcfLibrary.Tests
                     var sheet = package.Workbook.Worksheets[Configuration.SHEET_NAME];
                     Assert.Equal("Tower", sheet.Cells[1, 1].Value);
                     Assert.Equal("Server", sheet.Cells[2, 1].Value);
+                    Assert.True(DateTime.TryParse(sheet.Cells[4, 1].Text, out _), sheet.Cells[4, 1].Text);
                     var headers = new[] { "Title", "Created By", "Created When", "Status", "Description", "Comments", "OverView", "Camera Position", "AssignedTo" };
                     for (var column = 1; column <= 9; column++)
                         Assert.Equal(headers[column - 1], sheet.Cells[6, column].Value);

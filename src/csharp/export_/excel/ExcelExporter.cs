@@ -96,8 +96,10 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
             // Creation Date Format
             using (var excelRange = worksheet.Cells[Configuration.ROW_EXCEL_CREATION_DATE, Configuration.TOPIC_FIRST_COLUMN]) // Format for Date
             {
-                // Fits column 1 to this cell. TOPICHEADERS runs later and sets every column width
-                // again, so its width for column 1 replaces this one.
+                // Shown like the topics' creation times. Fits column 1 to this cell. TOPICHEADERS
+                // runs later and sets every column width again, so its width for column 1 replaces
+                // this one.
+                excelRange.Style.Numberformat.Format = @"dd-MMM-yyyy hh:mm:ss";
                 excelRange.AutoFitColumns();
             }
         }
