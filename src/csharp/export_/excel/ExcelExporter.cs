@@ -32,6 +32,11 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
         private const int OUTPUT_IMAGE_HEIGHT = 288;
 
         /// <summary>
+        /// Day, abbreviated month and year, followed by hours, minutes and seconds.
+        /// </summary>
+        private const string DATE_FORMAT = @"dd-MMM-yyyy hh:mm:ss";
+
+        /// <summary>
         /// Creates export Excel File with Topics and Snapshots
         /// Returns the output file name
         /// </summary>
@@ -99,7 +104,7 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
                 // Shown like the topics' creation times. Fits column 1 to this cell. TOPICHEADERS
                 // runs later and sets every column width again, so its width for column 1 replaces
                 // this one.
-                excelRange.Style.Numberformat.Format = @"dd-MMM-yyyy hh:mm:ss";
+                excelRange.Style.Numberformat.Format = DATE_FORMAT;
                 excelRange.AutoFitColumns();
             }
         }
@@ -263,8 +268,7 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
 
                 using (var excelRange = worksheet.Cells[topicRow, Configuration.TOPIC_CREATED_WHEN_COLUMN])
                 {
-                    // Shows day, abbreviated month and year, followed by hours, minutes and seconds.
-                    excelRange.Style.Numberformat.Format = @"dd-MMM-yyyy hh:mm:ss";
+                    excelRange.Style.Numberformat.Format = DATE_FORMAT;
                 }
 
                 var topicStatus = worksheet.Cells[topicRow, Configuration.TOPIC_STATUS_COLUMN];
