@@ -15,7 +15,7 @@ namespace weldavik.format.external.bcf.protocol.rest
 {
     public class AuthenticationAdapter : IAuthenticationAdapter
     {
-        #region IAccessTokenAdapter implementation
+        #region IAuthenticationAdapter implementation
 
         public string GetAuthenticationInformation(string serverURL, string bcfVersion)
         {
@@ -48,6 +48,6 @@ namespace weldavik.format.external.bcf.protocol.rest
                 .PostAsString(authorization, refreshToken, clientId, clientSecret);
         }
 
-        #endregion IAccessTokenAdapter
+        #endregion IAuthenticationAdapter
     }
 }

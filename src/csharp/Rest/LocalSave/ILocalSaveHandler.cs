@@ -13,7 +13,7 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
     {
         #region TOPICMETHODS
         /// <summary>
-        /// Saveses the specified object.
+        /// Saves the specified object.
         /// </summary>
         /// <param name="topic">The object.</param>
         void SaveTopic(TopicDTO topic);

@@ -24,7 +24,7 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
     {
         #region TOPICMETHODS
         /// <summary>
-        /// Savestopics the specified topic.
+        /// Saves the specified topic.
         /// </summary>
         /// <param name="topic">The topic.</param>
         public void SaveTopic(TopicDTO topic)
@@ -79,7 +79,7 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
 
         #region COMMENTMETHODS
         /// <summary>
-        /// Saveses the comment.
+        /// Saves the comment.
         /// </summary>
         /// <param name="comment">The comment.</param>
         public void SaveComment(CommentDTO comment)
@@ -95,7 +95,7 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
             File.WriteAllText(Path.Combine(comment.LocalResourceFolderPath, fileName), serializedComment);
         }
         /// <summary>
-        /// Loadses the comments.
+        /// Loads the comments.
         /// </summary>
         /// <param name="topicDTO">The topic whose resource folder holds the comments.</param>
         /// <returns></returns>
@@ -116,11 +116,11 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
             var dirFiles = Directory.GetFiles(dirPath);
             foreach (var filePath in dirFiles)
             {
-                var des = Deserialize<CommentDTO>(filePath);
-                if (des == null)
+                var comment = Deserialize<CommentDTO>(filePath);
+                if (comment == null)
                     continue;
 
-                commentList.Add(des);
+                commentList.Add(comment);
             }
             return commentList;
         }
@@ -128,7 +128,7 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
 
         #region VIEWPOINTMETHODS
         /// <summary>
-        /// Saveses the view point.
+        /// Saves the view point.
         /// </summary>
         /// <param name="viewPoint">The view point.</param>
         public void SaveViewPoint(ViewPointDTO viewPoint)
@@ -145,7 +145,7 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
         }
 
         /// <summary>
-        /// Loadses the view points.
+        /// Loads the view points.
         /// </summary>
         /// <param name="topicDTO">The topic whose resource folder holds the view points.</param>
         /// <returns></returns>
@@ -163,11 +163,11 @@ namespace weldavik.format.external.bcf.csharp.Rest.LocalSave
             var dirFiles = Directory.GetFiles(dirPath);
             foreach (var filePath in dirFiles)
             {
-                var des = Deserialize<ViewPointDTO>(filePath);
-                if (des == null)
+                var viewPoint = Deserialize<ViewPointDTO>(filePath);
+                if (viewPoint == null)
                     continue;
 
-                viewPointList.Add(des);
+                viewPointList.Add(viewPoint);
             }
             return viewPointList;
         }

@@ -20,10 +20,6 @@ using weldavik.format.external.bcf.protocol.xml.schema;
 using System.IO;
 using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21.VisualizationInfo;
 using weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30.VisualizationInfo;
-using OrthogonalCameraWrapper = weldavik.format.external.bcf.protocol.xml.dto.OrthogonalCameraDTO;
-using PerspectiveCameraWrapper = weldavik.format.external.bcf.protocol.xml.dto.PerspectiveCameraDTO;
-using PointWrapper = weldavik.format.external.bcf.protocol.xml.dto.PointDTO;
-using VectorWrapper = weldavik.format.external.bcf.protocol.xml.dto.VectorDTO;
 
 namespace weldavik.format.external.bcf.protocol.xml.Parser
 {
@@ -226,22 +222,22 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
                 // and view point are read without null checks, so all three must be present.
                 if (viewpointDTO.OrthogonalCamera != null)
                 {
-                    viewpointWrapper.OrthogonalCamera = new OrthogonalCameraWrapper
+                    viewpointWrapper.OrthogonalCamera = new OrthogonalCameraDTO
                     {
                         AspectRatio = viewpointDTO.OrthogonalCamera.AspectRatio,
-                        CameraDirection = new VectorWrapper
+                        CameraDirection = new VectorDTO
                         {
                             X = viewpointDTO.OrthogonalCamera.CameraDirection.X,
                             Y = viewpointDTO.OrthogonalCamera.CameraDirection.Y,
                             Z = viewpointDTO.OrthogonalCamera.CameraDirection.Z
                         },
-                        CameraUpVector = new VectorWrapper
+                        CameraUpVector = new VectorDTO
                         {
                             X = viewpointDTO.OrthogonalCamera.CameraUpVector.X,
                             Y = viewpointDTO.OrthogonalCamera.CameraUpVector.Y,
                             Z = viewpointDTO.OrthogonalCamera.CameraUpVector.Z
                         },
-                        CameraViewPoint = new PointWrapper
+                        CameraViewPoint = new PointDTO
                         {
                             X = viewpointDTO.OrthogonalCamera.CameraViewPoint.X,
                             Y = viewpointDTO.OrthogonalCamera.CameraViewPoint.Y,
@@ -253,22 +249,22 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
                 else if (viewpointDTO.PerspectiveCamera != null)
                 {
                     // AspectRatio is carried over in both directions.
-                    viewpointWrapper.PerspectiveCamera = new PerspectiveCameraWrapper
+                    viewpointWrapper.PerspectiveCamera = new PerspectiveCameraDTO
                     {
                         AspectRatio = viewpointDTO.PerspectiveCamera.AspectRatio,
-                        CameraDirection = new VectorWrapper
+                        CameraDirection = new VectorDTO
                         {
                             X = viewpointDTO.PerspectiveCamera.CameraDirection.X,
                             Y = viewpointDTO.PerspectiveCamera.CameraDirection.Y,
                             Z = viewpointDTO.PerspectiveCamera.CameraDirection.Z
                         },
-                        CameraUpVector = new VectorWrapper
+                        CameraUpVector = new VectorDTO
                         {
                             X = viewpointDTO.PerspectiveCamera.CameraUpVector.X,
                             Y = viewpointDTO.PerspectiveCamera.CameraUpVector.Y,
                             Z = viewpointDTO.PerspectiveCamera.CameraUpVector.Z
                         },
-                        CameraViewPoint = new PointWrapper
+                        CameraViewPoint = new PointDTO
                         {
                             X = viewpointDTO.PerspectiveCamera.CameraViewPoint.X,
                             Y = viewpointDTO.PerspectiveCamera.CameraViewPoint.Y,
