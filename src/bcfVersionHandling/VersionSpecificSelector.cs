@@ -30,7 +30,7 @@ namespace weldavik.format.external.bcf.bcfVersionHandling
             {
                 foreach (var singleVersionSpecific in m_versionSpecific)
                 {
-                    if (singleVersionSpecific.IsDefault == true)
+                    if (singleVersionSpecific.IsDefault)
                         return singleVersionSpecific;
                 }
             }

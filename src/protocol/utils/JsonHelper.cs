@@ -46,7 +46,7 @@ namespace weldavik.format.external.bcf.protocol.utils
         public static IList<string> JTokenToList(JToken jsonValues)
         {
             // A null token gives an empty list rather than null.
-            return jsonValues?.Values<string>()?.Select(v => v).ToList() ?? new List<string>();
+            return jsonValues?.Values<string>().ToList() ?? new List<string>();
         }
 
         public static DateTime? GetDateTimeOrNull(JToken topicJson, string propertyName)

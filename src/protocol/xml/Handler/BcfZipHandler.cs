@@ -49,16 +49,12 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
             string initialLookupDirectory,
             WorkflowHandlerNetInterface workflowHandler)
         {
-            // The Execute call runs while its argument is evaluated, before DoExceptionHandling is
-            // entered.
-            ResultDTO<ProjectDTO> result = DoExceptionHandling(ExecuteGetProjectFromBcfZip(initialLookupDirectory, workflowHandler));
-            return result;
+            return DoExceptionHandling(ExecuteGetProjectFromBcfZip(initialLookupDirectory, workflowHandler));
         }
 
         public ResultDTO<ProjectExtensionsDTO> GetExtensions(string extensionsFileOrPath)
         {
-            ResultDTO<ProjectExtensionsDTO> result = DoExceptionHandling(ExecuteGetExtensions(extensionsFileOrPath));
-            return result;
+            return DoExceptionHandling(ExecuteGetExtensions(extensionsFileOrPath));
         }
 
         /// <summary>
@@ -76,7 +72,7 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
             string bcfExtensionsFileOrPath,
             WorkflowHandlerNetInterface workflowHandler)
         {
-            ResultDTO<ProjectDTO> result = DoExceptionHandling(
+            return DoExceptionHandling(
                 ExecuteAddBcfZip(
                     schemaProject,
                     schemaTopics,
@@ -84,7 +80,6 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
                     bcfExtensionsFileOrPath,
                     workflowHandler
                     ));
-            return result;
         }
 
         public ResultDTO<ProjectDTO> UpdateBcfZip(
@@ -95,7 +90,7 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
             string bcfZipSource,
             WorkflowHandlerNetInterface workflowHandler)
         {
-            ResultDTO<ProjectDTO> result = DoExceptionHandling(
+            return DoExceptionHandling(
                 ExecuteUpdateBcfZip(
                     schemaProject,
                     schemaTopics,
@@ -103,13 +98,10 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
                     projectDTO,
                     bcfZipSource,
                     workflowHandler));
-
-            return result;
         }
 
         public void UnlockCurrentlyLockedBcfFile()
         {
-            return;
         }
 
         public void DeleteTempDir()

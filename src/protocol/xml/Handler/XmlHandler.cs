@@ -39,8 +39,7 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
 
         public ResultDTO<ProjectExtensionsDTO> GetExtensions(string fileOrPath)
         {
-            ResultDTO<ProjectExtensionsDTO> result = DoExceptionHandling(ExecuteGetExtensions(fileOrPath));
-            return result;
+            return DoExceptionHandling(ExecuteGetExtensions(fileOrPath));
         }
 
         public ResultDTO<ProjectDTO> AddProject(ProjectDTO projectDTO, string bcfExtensionsPath, string initialLookupDirectory, WorkflowHandlerNetInterface workflowHandler)
@@ -124,7 +123,6 @@ namespace weldavik.format.external.bcf.protocol.xml.Handler
 
         public void CloseProject()
         {
-            return;
         }
         #endregion IXmlHandler
     }

@@ -27,8 +27,7 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
 
             foreach (TopicDTO dto in topicDTOs)
             {
-                ITopicWrapper schemaTopic = ParseTopicDTO(dto);
-                result.Add(schemaTopic);
+                result.Add(ParseTopicDTO(dto));
             }
 
             return result;

@@ -56,7 +56,7 @@ namespace weldavik.format.external.bcf.protocol.xml.handler.v21
             }
             // The XML is written as InnerXml through Constants.Encoding, to tempPath, the
             // separator and the documents extension joined as text.
-            File.WriteAllBytes(Path.Combine(tempPath + FileUtil.PathSeperator + csharp.Constants.DOCUMENTS_EXTENSION), Constants.Encoding.GetBytes(documentsContainer.InnerXml));
+            File.WriteAllBytes(tempPath + FileUtil.PathSeperator + csharp.Constants.DOCUMENTS_EXTENSION, Constants.Encoding.GetBytes(documentsContainer.InnerXml));
         }
 
         public ResultDTO<IList<DocumentDTO>> ParseProjectDirectory(string projectDirectory, WorkflowHandlerNetInterface workflowHandler, string bcfVersion)

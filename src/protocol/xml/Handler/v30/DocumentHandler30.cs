@@ -56,9 +56,8 @@ namespace weldavik.format.external.bcf.protocol.xml.handler.v30
             }
 
             XmlSerializerHelper.CreateXmlFromIXmlSerializeable<DocumentList>(documentContainer, out fileContent);
-            // The target is tempPath, the separator and the documents extension joined as text;
-            // Path.Combine with one argument returns it unchanged.
-            File.WriteAllBytes(Path.Combine(tempPath + FileUtil.PathSeperator + weldavik.format.external.bcf.csharp.Constants.DOCUMENTS_EXTENSION), Constants.Encoding.GetBytes(fileContent));
+            // The target is tempPath, the separator and the documents extension joined as text.
+            File.WriteAllBytes(tempPath + FileUtil.PathSeperator + weldavik.format.external.bcf.csharp.Constants.DOCUMENTS_EXTENSION, Constants.Encoding.GetBytes(fileContent));
         }
 
         public ResultDTO<IList<DocumentDTO>> ParseProjectDirectory(string projectDirectory, WorkflowHandlerNetInterface workflowHandler, string bcfVersion)
@@ -73,7 +72,7 @@ namespace weldavik.format.external.bcf.protocol.xml.handler.v30
                 {
                     // Case is ignored by lower-casing the file name before it is compared with
                     // DOCUMENTS_EXTENSION.
-                    if ((file.ToLower().EndsWith(weldavik.format.external.bcf.csharp.Constants.DOCUMENTS_EXTENSION)))
+                    if (file.ToLower().EndsWith(weldavik.format.external.bcf.csharp.Constants.DOCUMENTS_EXTENSION))
                     {
                         string content = File.ReadAllText(file);
 

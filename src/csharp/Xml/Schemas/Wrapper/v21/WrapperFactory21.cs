@@ -42,12 +42,12 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
         }
 
         /// <summary>
-        /// Casts the wrapper to ProjectWrapper21 and its SchemaProject to ln21.ProjectType, then
-        /// writes to the path; a v30 wrapper fails the first cast.
+        /// Casts the wrapper to ProjectWrapper21 and writes its SchemaProject to the path; a v30
+        /// wrapper fails the cast.
         /// </summary>
         public void SaveProject(IProjectWrapper project, string pathToProjectFile)
         {
-            ((ln21.ProjectType)(((ProjectWrapper21)project).SchemaProject)).Save(pathToProjectFile);
+            ((ProjectWrapper21)project).SchemaProject.Save(pathToProjectFile);
         }
 
         public IMarkupWrapper CreateMarkup()
@@ -71,12 +71,12 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
         }
 
         /// <summary>
-        /// Only SchemaMarkup, cast to ln21.MarkupType, is saved; the wrapper's topic, comment and
+        /// Only SchemaMarkup is saved; the wrapper's topic, comment and
         /// viewpoint lists are not consulted.
         /// </summary>
         public void SaveMarkup(IMarkupWrapper markup, string pathToMarkupFile)
         {
-            ((ln21.MarkupType)(((MarkupWrapper21)markup).SchemaMarkup)).Save(pathToMarkupFile);
+            ((MarkupWrapper21)markup).SchemaMarkup.Save(pathToMarkupFile);
         }
 
         public IMarkupWrapper CreateMarkup(ITopicWrapper topic, IList<ICommentWrapper> comments,
@@ -111,12 +111,11 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
             wrapper.m_comments = new List<CommentWrapper21>();
             wrapper.m_comments.AddRange(commentWrappers);
             IList<ViewPointWrapper21> viewWrappers = new List<ViewPointWrapper21>();
-            // The loop variable is typed ViewPointWrapper21, so the cast already happens in
-            // foreach; a null viewPoints list throws NullReferenceException.
+            // The loop variable is typed ViewPointWrapper21, so foreach casts each element; a
+            // null viewPoints list throws NullReferenceException.
             foreach (ViewPointWrapper21 view in viewPoints)
             {
-                ViewPointWrapper21 viewWrapper = (ViewPointWrapper21)view;
-                viewWrappers.Add(viewWrapper);
+                viewWrappers.Add(view);
             }
             wrapper.m_viewPoints = new List<ViewPointWrapper21>();
             wrapper.m_viewPoints.AddRange(viewWrappers);
@@ -204,7 +203,7 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v21
         /// </summary>
         public void SaveVisualizationInfo(IVisualizationInfoWrapper visWrapper, string path)
         {
-            ((protocol.xml.schema.v21.VisualizationInfo)(((VisualizationInfoWrapper21)visWrapper).Schema)).Save(path);
+            ((VisualizationInfoWrapper21)visWrapper).Schema.Save(path);
         }
 
         public IPerspectiveCameraWrapper CreatePerspectiveCamera()

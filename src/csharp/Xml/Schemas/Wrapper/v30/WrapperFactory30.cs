@@ -42,12 +42,12 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30
         }
 
         /// <summary>
-        /// Casts the wrapper to ProjectWrapper30 and its SchemaProject to ln30.ProjectType, then
-        /// writes to the path; a v21 wrapper fails the first cast.
+        /// Casts the wrapper to ProjectWrapper30 and writes its SchemaProject to the path; a v21
+        /// wrapper fails the cast.
         /// </summary>
         public void SaveProject(IProjectWrapper project, string pathToProjectFile)
         {
-            ((ln30.ProjectType)(((ProjectWrapper30)project).SchemaProject)).Save(pathToProjectFile);
+            ((ProjectWrapper30)project).SchemaProject.Save(pathToProjectFile);
         }
 
         public IMarkupWrapper CreateMarkup()
@@ -71,12 +71,12 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30
         }
 
         /// <summary>
-        /// Only SchemaMarkup, cast to ln30.MarkupType, is saved; the wrapper's topic, comment and
+        /// Only SchemaMarkup is saved; the wrapper's topic, comment and
         /// viewpoint lists are not consulted.
         /// </summary>
         public void SaveMarkup(IMarkupWrapper markup, string pathToMarkupFile)
         {
-            ((ln30.MarkupType)(((MarkupWrapper30)markup).SchemaMarkup)).Save(pathToMarkupFile);
+            ((MarkupWrapper30)markup).SchemaMarkup.Save(pathToMarkupFile);
         }
 
         public IMarkupWrapper CreateMarkup(ITopicWrapper topic, IList<ICommentWrapper> comments,
@@ -111,12 +111,11 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30
             wrapper.m_comments = new List<CommentWrapper30>();
             wrapper.m_comments.AddRange(commentWrappers);
             IList<ViewPointWrapper30> viewWrappers = new List<ViewPointWrapper30>();
-            // The loop variable is typed ViewPointWrapper30, so the cast already happens in
-            // foreach; a null viewPoints list throws NullReferenceException.
+            // The loop variable is typed ViewPointWrapper30, so foreach casts each element; a
+            // null viewPoints list throws NullReferenceException.
             foreach (ViewPointWrapper30 view in viewPoints)
             {
-                ViewPointWrapper30 viewWrapper = (ViewPointWrapper30)view;
-                viewWrappers.Add(viewWrapper);
+                viewWrappers.Add(view);
             }
             wrapper.m_viewPoints = new List<ViewPointWrapper30>();
             wrapper.m_viewPoints.AddRange(viewWrappers);
@@ -204,7 +203,7 @@ namespace weldavik.format.external.bcf.csharp.Xml.Schemas.Wrapper.v30
         /// </summary>
         public void SaveVisualizationInfo(IVisualizationInfoWrapper visWrapper, string path)
         {
-            ((protocol.xml.schema.v30.VisualizationInfo)(((VisualizationInfoWrapper30)visWrapper).Schema)).Save(path);
+            ((VisualizationInfoWrapper30)visWrapper).Schema.Save(path);
         }
 
         public IPerspectiveCameraWrapper CreatePerspectiveCamera()
