@@ -184,9 +184,9 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
                 worksheet.Column(i).Width = colWidths[i];
             }
 
-            // Starts at the header row (6) and is incremented before use, so the first topic lands
-            // on row 7, FIRST_TOPIC_ROW.
-            var topicRow = 6;
+            // Starts at the header row and is incremented before use, so the first topic lands on
+            // FIRST_TOPIC_ROW.
+            var topicRow = Configuration.ROW_TOPIC_HEADERS;
             // Header Rows are done. Now we do Topic Rows
             for (var i = 0; i < project.Topics.Count; i++)
             {
@@ -375,10 +375,9 @@ namespace weldavik.format.external.bcf.csharp.export_.excel
                         // that has a point sets the value.
                         foreach (var v in t.ViewPoints)
                         {
-                            var viewPoints = t.ViewPoints;
                             var cameraPoint = v.OrthogonalCamera;
 
-                            if (cameraPoint == null || viewPoints == null)
+                            if (cameraPoint == null)
                             {
                                 continue;
                             }

@@ -2,11 +2,13 @@
  * Identifies one model component by IFC GUID, originating system and authoring tool identifier,
  * always tagged with BCF version 2.1.
  */
+using weldavik.format.external.bcf.csharp.Rest.Resource;
+
 namespace weldavik.format.external.bcf.protocol.rest.dto
 {
     public class ComponentDTO: AbstractBcfDTO
     {
-        public ComponentDTO() : base("2.1")
+        public ComponentDTO() : base(BcfConstants.BCFVERSION21)
         {
         }
 

@@ -3,6 +3,7 @@
  */
 using System;
 using System.Text.RegularExpressions;
+using weldavik.format.external.bcf.csharp.Rest.Resource;
 using weldavik.format.external.bcf.csharp.Tools;
 using weldavik.format.external.bcf.protocol.xml.interfaces;
 using weldavik.format.external.bcf.protocol.xml.messaging;
@@ -22,8 +23,8 @@ namespace weldavik.format.external.bcf.protocol.xml.Parser
             // 3.0.1, falls to the default branch and throws.
             switch (match.Groups["version"].Value)
             {
-                case "2.1": return Version.V21;
-                case "3.0": return Version.V30;
+                case BcfConstants.BCFVERSION21: return Version.V21;
+                case BcfConstants.BCFVERSION30: return Version.V30;
                 default: throw new Exception(VersionParserMessages.ExceptionMessages.VERSION_PARSER_EXCEPTION_VERSION_NULL_OR_EMPTY);
             }
         }
